@@ -2,7 +2,12 @@ using System.Windows;
 
 namespace RestV25PG
 {
-    public partial class App1 : Application
+    public partial class App : Application
     {
+        [System.STAThread]
+        public static void Main()
+        {
+            Functions.Start();
+        }
     }
 }

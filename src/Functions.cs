@@ -2702,6 +2702,36 @@ namespace RestV25PG
         }
 
         /// <summary>
+        /// PredajUlozNaStol method: appends the stamped sale lines of PREDAJ&lt;gCPC&gt; to the table's
+        /// items and to the year's order log ZOBJ&lt;gRok&gt;, then shows the table's sum on the floor plan.
+        /// </summary>
+        public static void PredajUlozNaStol(string xNazStol, string xMeno, string x3)
+        {
+            string cFields = "TOSK,KOD,NAZOV,MNOZ,PREDAJ,STOL,DAKO,TLAC,GCPC,DATUM,CAS,MENO,MJ,UZAVER";
+            if (!Functions.oPG.IsTable(xNazStol)) {
+                Functions.oPG.ZalTab(xNazStol, Functions.StructPredaj(), true);
+            }
+            if (!Functions.oPG.IsTable(("ZOBJ" + Functions.gRok))) {
+                Functions.oPG.ZalTab(("ZOBJ" + Functions.gRok), Functions.StructPredaj(), true);
+            }
+            Functions.oPG.MSQ(("INSERT INTO " + xNazStol + " (" + cFields + ") SELECT " + cFields + " FROM PREDAJ" + Functions.gCPC));
+            Functions.oPG.MSQ(("INSERT INTO ZOBJ" + Functions.gRok + " (" + cFields + ") SELECT " + cFields + " FROM PREDAJ" + Functions.gCPC));
+            Functions.SumaNaStol(xNazStol);
+        }
+
+        /// <summary>
+        /// SumaNaStol method: puts the sum of a table's items (xNazStol = GetNazST(table)) on its ZOZGS
+        /// row, 0 and no POPIS when the table has none, as UpravStol's tail does.
+        /// </summary>
+        public static void SumaNaStol(string xNazStol)
+        {
+            decimal nSuma = Functions.SumaStolu(xNazStol);
+            string xStol = xNazStol.Substring(5);
+            Functions.oPG.MSQ("UPDATE ZOZGS SET SUMA=@p0, POPIS=CASE WHEN @p0=0 THEN '' ELSE POPIS END WHERE NAZCHAR=@p1 AND NAZNUM=@p2",
+                nSuma, xStol.Substring(0, 1).ToUpper(), System.Convert.ToInt32(xStol.Substring(1)));
+        }
+
+        /// <summary>
         /// SumaStolu method
         /// </summary>
         public static decimal SumaStolu(string cNaztab)
@@ -3560,7 +3590,7 @@ namespace RestV25PG
         /// <summary>
         /// UlozUcetPG method
         /// </summary>
-        public static void UlozUcetPG(string xStol, decimal xZlava, string xSpu, RestV25PG.EFoxNetLRInfo xLRI)
+        public static void UlozUcetPG(string xStol, decimal xZlava, string xSpu, RestV25PG.EFoxNetLRInfo xLRI, string xTab = null)
         {
             string cDok = xLRI.DOKLAD.ToString();
             string cUid = xLRI.RECUID.ToString().Trim();
@@ -3598,7 +3628,7 @@ namespace RestV25PG
             DataTable oT = Functions.oPG.MSD(("SELECT MAX(ID) FROM UCTY" + Functions.gRok));
             string cId = oT.Rows[0][0].ToString().Trim();
             string cFields = "DOKLAD,DATUM,CAS,KODKL,MENO,TOSK,KOD,NAZOV,MNOZ,PREDAJ,PPREDAJ,STOL,SPUHR,UZAVER,DAKO,CELKUZ,EAN,PSTOL,CPRESUN,CUCTU,DATUCT,CASUCT,CSTORNA,MJ,ZLAVA,ZLAVKAR,FISDOK,OBJROZ,FISUID,FISPKP,FISOKP,IDTRANSAC,GCPC";
-            string cTab = Functions.GetNazST(xStol);
+            string cTab = xTab ?? Functions.GetNazST(xStol);
             if ((Functions.gDelenyUcet == "A")) {
                 cTab = ("PUCET" + Functions.gnKlient.ToString());
             }
@@ -3616,6 +3646,15 @@ namespace RestV25PG
             cSql = ("INSERT INTO ZUCT" + Functions.gRok + " (" + cFields + ") SELECT " + cFields + " FROM  " + cTab);
             Functions.oPG.MSQ(cSql);
             Functions.gUlozUcetPG = true;
+        }
+
+        /// <summary>
+        /// UlozUcetPGOU method: stores a paid personal-account bill as UlozUcetPG stores a table's,
+        /// with the account's own item table, which stays in place.
+        /// </summary>
+        public static void UlozUcetPGOU(string xNazOU, decimal xZlava, string xSpu, RestV25PG.EFoxNetLRInfo xLRI)
+        {
+            Functions.UlozUcetPG(("OU" + Functions.gnKlient.ToString()), xZlava, xSpu, xLRI, xNazOU);
         }
 
         /// <summary>
@@ -3667,6 +3706,22 @@ namespace RestV25PG
             cSql = ("INSERT INTO ZUCT" + Functions.gRok + " (" + cFields + ") SELECT " + cFields + " FROM  " + cTab);
             Functions.oPG.MSQ(cSql);
             Functions.gUlozUcetPG = true;
+        }
+
+        /// <summary>
+        /// VytvorStorno method: makes table STORNO afresh from the refunded lines, quantities
+        /// negated, dated now.
+        /// </summary>
+        public static void VytvorStorno(DataTable xDt)
+        {
+            if (Functions.oPG.IsTable("STORNO")) {
+                Functions.oPG.MSQ("DROP TABLE STORNO");
+            }
+            Functions.oPG.ZalTab("STORNO", Functions.StructPredaj(), true);
+            foreach (DataRow Ie in xDt.Rows) {
+                Functions.oPG.MSQ("INSERT INTO STORNO (DATUM,CAS,NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)",
+                    DateTime.Today, Functions.Time(), Ie["NAZOV"], -System.Convert.ToDecimal(Ie["MNOZ"]), Ie["PREDAJ"], Ie["DAKO"], Ie["MJ"], Ie["TOSK"], Ie["KOD"]);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace RestV25PG.Tests
+{
+    [Collection("db")]
+    public class SaleTests
+    {
+        public SaleTests() { Db.Reset(); Functions.ZOZGSTest(); }
+
+        private static void Sale(string nazov, decimal mnoz, decimal predaj)
+        {
+            if (!Functions.oPG.IsTable("PREDAJ01"))
+                Functions.oPG.ZalTab("PREDAJ01", Functions.StructOBJ(), true);
+            Functions.oPG.MSQ("INSERT INTO PREDAJ01 (TOSK,KOD,NAZOV,MNOZ,PREDAJ,DAKO,MJ) VALUES ('1','1',@p0,@p1,@p2,1.2,'ks')", nazov, mnoz, predaj);
+        }
+
+        [Fact]
+        public void SaleParkedOnTableIsAddedToItsLinesOrderLogAndFloorPlan()
+        {
+            Sale("Pivo", 2, 1.8m);
+            Functions.oPG.MSQ("UPDATE PREDAJ01 SET STOL='S01',GCPC='01',DATUM='" + Functions.DTOCW(DateTime.Today) + "',CAS='10:00:00',MENO=''");
+            Functions.PredajUlozNaStol("COS01S01", "");
+            Functions.oPG.MSQ("DROP TABLE PREDAJ01");
+            Sale("Guláš", 1, 6.5m);
+            Functions.oPG.MSQ("UPDATE PREDAJ01 SET STOL='S01',GCPC='01',DATUM='" + Functions.DTOCW(DateTime.Today) + "',CAS='10:05:00',MENO=''");
+            Functions.PredajUlozNaStol("COS01S01", "");
+
+            var lines = Db.Rows("SELECT NAZOV,MNOZ,STOL,DATUM FROM COS01S01 ORDER BY ID");
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.Equal("Guláš", lines.Rows[1]["NAZOV"]);
+            Assert.Equal(DateTime.Today, lines.Rows[1]["DATUM"]);
+            Assert.Equal(2m, Db.Dec("SELECT COUNT(*) FROM ZOBJ" + Functions.gRok));
+            Assert.Equal(10.1m, Db.Dec("SELECT SUMA FROM ZOZGS WHERE NAZCHAR='S' AND NAZNUM=1"));
+        }
+
+        [Fact]
+        public void RefundStoresNegatedLinesUnderNewBill()
+        {
+            var dt = new DataTable();
+            foreach (var c in new[] { "NAZOV", "MJ", "TOSK", "KOD" }) dt.Columns.Add(c, typeof(string));
+            foreach (var c in new[] { "MNOZ", "PREDAJ", "DAKO" }) dt.Columns.Add(c, typeof(decimal));
+            dt.Rows.Add("Pivo", "ks", "1", "1", 2m, 1.8m, 20m);
+            dt.Rows.Add("Kofola", "ks", "1", "2", 1m, 1.5m, 20m);
+
+            Functions.UlozUcetPGStorno(dt, "STO", 0, "H", Db.Receipt(-5.1m));
+
+            var bill = Db.Rows("SELECT ID,SUMA,STOL,SPUHR FROM UCTY" + Functions.gRok);
+            Assert.Single(bill.Rows);
+            Assert.Equal(-5.1m, bill.Rows[0]["SUMA"]);
+            Assert.Equal("STO", bill.Rows[0]["STOL"]);
+            foreach (var t in new[] { "ZOPR", "ZUCT" })
+            {
+                var lines = Db.Rows("SELECT MNOZ,DOKLAD,DATUM FROM " + t + Functions.gRok + " ORDER BY KOD");
+                Assert.Equal(2, lines.Rows.Count);
+                Assert.Equal(-2m, lines.Rows[0]["MNOZ"]);
+                Assert.Equal(bill.Rows[0]["ID"], lines.Rows[0]["DOKLAD"]);
+                Assert.Equal(DateTime.Today, lines.Rows[1]["DATUM"]);
+            }
+        }
+    }
+}
