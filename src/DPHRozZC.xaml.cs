@@ -1,4 +1,3 @@
-using Ion.Func;
 using Npgsql;
 using System;
 using System.Windows;

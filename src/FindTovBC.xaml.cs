@@ -77,7 +77,7 @@ namespace RestV25PG
 				}
 				InsertText(sNR);
 				MT.Focus();
-				Ion.Func.Functions.DoEvents();
+				Functions.DoEvents();
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace RestV25PG
 				ShiftLow();
 				SHIFT.Content = "off";
 			}
-			Ion.Func.Functions.DoEvents();
+			Functions.DoEvents();
 		}
 
 		private void ShiftLow()

@@ -2726,9 +2726,8 @@ namespace RestV25PG
         public static void SumaNaStol(string xNazStol)
         {
             decimal nSuma = Functions.SumaStolu(xNazStol);
-            string xStol = xNazStol.Substring(5);
-            Functions.oPG.MSQ("UPDATE ZOZGS SET SUMA=@p0, POPIS=CASE WHEN @p0=0 THEN '' ELSE POPIS END WHERE NAZCHAR=@p1 AND NAZNUM=@p2",
-                nSuma, xStol.Substring(0, 1).ToUpper(), System.Convert.ToInt32(xStol.Substring(1)));
+            Functions.oPG.MSQ("UPDATE ZOZGS SET SUMA=@p0, POPIS=CASE WHEN @p0=0 THEN '' ELSE POPIS END WHERE UPPER(TRIM(NAZCHAR)) || LPAD(NAZNUM::text, 2, '0') = UPPER(@p1)",
+                nSuma, xNazStol.Substring(5));
         }
 
         /// <summary>
@@ -3722,6 +3721,20 @@ namespace RestV25PG
                 Functions.oPG.MSQ("INSERT INTO STORNO (DATUM,CAS,NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)",
                     DateTime.Today, Functions.Time(), Ie["NAZOV"], -System.Convert.ToDecimal(Ie["MNOZ"]), Ie["PREDAJ"], Ie["DAKO"], Ie["MJ"], Ie["TOSK"], Ie["KOD"]);
             }
+        }
+
+        /// <summary>
+        /// EfoxLastRec method: keeps the bill's lines, the ones last sent to the register, in
+        /// EFOXLR with the kind of payment.
+        /// </summary>
+        public static void EfoxLastRec(string xSpu)
+        {
+            if (Functions.oPG.IsTable("EFOXLR")) {
+                Functions.oPG.MSQ("DROP TABLE EFOXLR");
+            }
+            Functions.oPG.ZalTab("EFOXLR", Functions.StructPredaj(), true);
+            Functions.oPG.MSQ(("INSERT INTO EFOXLR SELECT * FROM PUCET" + Functions.gnKlient.ToString().Trim()));
+            Functions.oPG.MSQ("UPDATE EFOXLR SET SPUHR=@p0", xSpu);
         }
 
         /// <summary>

@@ -31,6 +31,12 @@ namespace RestV25PG
             }
         }
 
+        private void PBPR_Click(object sender, RoutedEventArgs e)
+        {
+            Functions.Init_PG();
+            new PredajFP().ShowDialog();
+        }
+
         private void PBOA_Click(object sender, RoutedEventArgs e)
         {
             Functions.Init_PG();

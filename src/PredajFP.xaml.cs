@@ -129,16 +129,98 @@ namespace RestV25PG
             return;
         }
 
+        /// <summary>
+        /// Moves one table's lines onto another: the lines are stamped with the source table and
+        /// the time of the move, the source table is emptied and the floor plan shows both sums.
+        /// </summary>
         private void PBPR_Click(object sender, RoutedEventArgs e)
         {
+            string cZ = MVybStol();
+            if (lVybStol == false)
+            {
+                return;
+            }
+            string cNa = MVybStol();
+            if (lVybStol == false || cNa == cZ || !Functions.oPG.IsTable(Functions.GetNazST(cZ)))
+            {
+                return;
+            }
+            string cNazNa = Functions.GetNazST(cNa);
+            if (!Functions.oPG.IsTable(cNazNa))
+            {
+                Functions.oPG.ZalTab(cNazNa, Functions.StructPredaj(), true);
+            }
+            string cFields = string.Join(",", Functions.StructPredaj().AsEnumerable().Skip(1).Select(r => r["NAZOV"]));
+            _ = Functions.oPG.MSQ("UPDATE " + Functions.GetNazST(cZ) + " SET PSTOL=@p0, CPRESUN=@p1", cZ.Substring(0, 3), Functions.Time());
+            _ = Functions.oPG.MSQ("INSERT INTO " + cNazNa + " (" + cFields + ") SELECT " + cFields + " FROM " + Functions.GetNazST(cZ));
+            Functions.VymazStol(cZ);
+            Functions.SumaNaStol(cNazNa);
         }
 
+        /// <summary>
+        /// The bill of a table: its lines grouped into PUCET, paid in UkazUcet. UkazUcet stores a
+        /// paid bill but leaves the table's lines, so a paid table is emptied here.
+        /// </summary>
         private void PBUC_Click(object sender, RoutedEventArgs e)
         {
+            string cStol = MVybStol();
+            if (lVybStol == false)
+            {
+                return;
+            }
+            string cNazStol = Functions.GetNazST(cStol);
+            if (!Functions.oPG.IsTable(cNazStol))
+            {
+                _ = System.Windows.MessageBox.Show("Na stole nie su ziadne polozky.");
+                return;
+            }
+            _ = Functions.PripravUcet(cNazStol);
+            Functions.gStol = cStol;
+            Functions.gMessage = "";
+            UkazUcet oUc = new UkazUcet();
+            oUc.Title = cStol;
+            _ = oUc.ShowDialog();
+            if (Functions.gSaleOK && Functions.oPG.IsTable(cNazStol))
+            {
+                Functions.VymazStol(cStol);
+            }
+            InitTSK();
+            InitBC();
         }
 
+        /// <summary>
+        /// With tables, the informative bill of a table. Without tables, the only way to bill: the
+        /// sale is moved onto the pseudo-table PP&lt;gnKlient&gt; as PBUL parks it, and paid in UkazUcet.
+        /// </summary>
         private void PBPP_Click(object sender, RoutedEventArgs e)
         {
+            if (Functions.gNaStol == "A")
+            {
+                string cStol = MVybStol();
+                if (lVybStol == true && Functions.oPG.IsTable(Functions.GetNazST(cStol)))
+                {
+                    _ = Functions.PripravUcet(Functions.GetNazST(cStol));
+                    Functions.InfoUcet25();
+                }
+            }
+            else if (B1.Items.Count > 0)
+            {
+                string cPP = "PP" + Functions.gnKlient.ToString().Trim();
+                string cNazStol = Functions.GetNazST(cPP);
+                _ = Functions.oPG.MSQ("UPDATE PREDAJ" + Functions.gCPC + " SET STOL=@p0,GCPC=@p1,DATUM=@p2,CAS=@p3,MENO=''", cPP, Functions.gCPC, DateTime.Today, Functions.Time());
+                Functions.PredajUlozNaStol(cNazStol, "");
+                _ = Functions.oPG.MSQ("DROP TABLE PREDAJ" + Functions.gCPC);
+                Functions.oPG.ZalTab("PREDAJ" + Functions.gCPC, Functions.StructOBJ(), true);
+                _ = Functions.PripravUcet(cNazStol);
+                Functions.gStol = cPP;
+                Functions.gMessage = "PP";
+                _ = new UkazUcet().ShowDialog();
+                if (Functions.gSaleOK)
+                {
+                    _ = Functions.oPG.MSQ("DROP TABLE " + cNazStol);
+                }
+                NacitajPredaj();
+            }
             InitTSK();
             InitBC();
         }
@@ -243,6 +325,8 @@ namespace RestV25PG
                 cSql = "INSERT INTO PREDAJ" + Functions.gCPC + " (TOSK,KOD,NAZOV,MNOZ,PREDAJ,DAKO,MJ) VALUES ('" + SqlText(dR["TOSK"].ToString().Trim()) + "','" + SqlText(dR["KOD"].ToString().Trim()) + "','" + SqlText(dR["NAZOV"].ToString().Trim()) + "'," + SqlNum(dR["MNOZ"].ToString()) + "," + SqlNum(dR["PREDAJ"].ToString()) + "," + SqlNum(dR["DAKO"].ToString()) + ",'" + SqlText(dR["MJ"].ToString().Trim()) + "')";
                 _ = Functions.oPG.MSQ(cSql);
             }
+            // The rebuilt table numbers its lines afresh: the grid takes the new IDs.
+            NacitajPredaj();
         }
 
         /// <summary>
@@ -584,6 +668,14 @@ namespace RestV25PG
 
         private void PBRS_Click(object sender, RoutedEventArgs e)
         {
+            if (B1.Items.Count == 0)
+            {
+                return;
+            }
+            DPHRozvoz oRs = new DPHRozvoz();
+            oRs.STOL.Text = "PP";
+            _ = oRs.ShowDialog();
+            NacitajPredaj();
         }
         #endregion
 

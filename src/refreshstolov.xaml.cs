@@ -28,5 +28,23 @@ namespace RestV25PG
             mTimer.Stop();
             mTimer = null;
         }
+
+        /// <summary>
+        /// Puts every table's sum on the floor plan (ZOZGS), then closes.
+        /// </summary>
+        private void SumaST()
+        {
+            System.Data.DataTable oT = Functions.oPG.MSD("SELECT NAZCHAR,NAZNUM FROM ZOZGS WHERE DRUH='ST'");
+            PB1.Maximum = oT.Rows.Count;
+            foreach (System.Data.DataRow oR in oT.Rows)
+            {
+                string cStol = oR["NAZCHAR"].ToString().Trim() + Functions.StrZero(Convert.ToInt32(oR["NAZNUM"]), 2);
+                POP.Content = cStol;
+                Functions.SumaNaStol(Functions.GetNazST(cStol));
+                PB1.Value = PB1.Value + 1;
+                Functions.DoEvents();
+            }
+            Close();
+        }
     }
 }

@@ -5,9 +5,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using myLibHotel;
 using EFoxSW;
-using PayBySquare;
 using ZXing.QrCode.Internal;
 
 namespace RestV25PG

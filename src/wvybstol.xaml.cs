@@ -230,8 +230,8 @@ namespace RestV25PG
 						l.FontSize					= Functions.Integer(nH/2);
 						l.FontWeight				= System.Windows.FontWeights.Bold;
 						
-						// Spaces are removed because a WPF Name cannot contain them.
-						l.Name		                = row["NAZITEM"].ToString().Trim().Replace(" ", "");
+						// Spaces and "-" are removed because a WPF Name cannot contain them.
+						l.Name		                = row["NAZITEM"].ToString().Trim().Replace(" ", "").Replace("-", "_");
 						
 						Vybs.Children.Add(l);
 					}

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Xunit;
 
 namespace RestV25PG.Tests
@@ -33,6 +34,27 @@ namespace RestV25PG.Tests
             Assert.Equal(DateTime.Today, lines.Rows[1]["DATUM"]);
             Assert.Equal(2m, Db.Dec("SELECT COUNT(*) FROM ZOBJ" + Functions.gRok));
             Assert.Equal(10.1m, Db.Dec("SELECT SUMA FROM ZOZGS WHERE NAZCHAR='S' AND NAZNUM=1"));
+        }
+
+        [Fact]
+        public void TableBillGroupsEqualItemsAndKeepsLinesSentToRegister()
+        {
+            Db.Line("COS01S01", "1", "1", "Pivo", 2, 1.8m);
+            Db.Line("COS01S01", "1", "2", "Kofola", 1, 1.5m);
+            Db.Line("COS01S01", "1", "1", "Pivo", 1, 1.8m);
+            Db.Line("COS01S01", "1", "1", "Pivo akcia", 1, 1.0m);
+
+            Functions.PripravUcet("COS01S01");
+            Functions.EfoxLastRec("K");
+
+            var bill = Db.Rows("SELECT KOD,NAZOV,MNOZ,PREDAJ,DAKO FROM PUCET1 ORDER BY KOD,PREDAJ");
+            Assert.Equal(3, bill.Rows.Count);
+            Assert.Equal(1m, bill.Rows[0]["MNOZ"]);
+            Assert.Equal(3m, bill.Rows[1]["MNOZ"]);
+            Assert.Equal(20m, bill.Rows[1]["DAKO"]);
+            var sent = Db.Rows("SELECT NAZOV,MNOZ,SPUHR FROM EFOXLR ORDER BY ID");
+            Assert.Equal(3, sent.Rows.Count);
+            Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.Equal("K", r["SPUHR"]));
         }
 
         [Fact]
