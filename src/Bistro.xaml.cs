@@ -98,6 +98,34 @@ namespace RestV25PG
         }
 
         /// <summary>
+        /// Saves the sale waiting in predaj as the order CISOBJ: its row in bistro and its lines in
+        /// bistrobj, then empties predaj for the next order.
+        /// </summary>
+        private void PBOK_Click(object sender, RoutedEventArgs e)
+        {
+            string cCISOBJ = this.CISOBJ.Text.Trim();
+            string cCas = Functions.Time();
+            if (!Functions.oPG.IsTable("bistrobj"))
+            {
+                Functions.oPG.ZalTab("bistrobj", Functions.StructBISOBJ(), true);
+            }
+            Functions.oPG.MSQ("insert into bistro (gcpc,datum,cas,cisobj,suma,zakaznik,adresa,poznamka,telefon) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)",
+                Functions.gCPC, DateTime.Today, cCas, cCISOBJ, Functions.SumaStolu("predaj" + Functions.gCPC),
+                this.ZAKAZNIK.Text.Trim(), this.ADRESA.Text.Trim(), this.POZNAMKA.Text.Trim(), this.TEL.Text.Trim());
+            Functions.oPG.MSQ("insert into bistrobj (cisobj,tosk,kod,nazov,mnoz,predaj,stol,dako,gcpc,datum,cas,meno,mj) select @p0,tosk,kod,nazov,mnoz,predaj,stol,dako,@p1,@p2,@p3,meno,mj from predaj" + Functions.gCPC,
+                cCISOBJ, Functions.gCPC, DateTime.Today, cCas);
+            Functions.oPG.MSQ("drop table predaj" + Functions.gCPC);
+            Functions.oPG.ZalTab("predaj" + Functions.gCPC, Functions.StructOBJ(), true);
+            this.CISOBJ.Text = "";
+            this.SUMA.Text = 0m.ToString("F2");
+            this.ZAKAZNIK.Text = "";
+            this.ADRESA.Text = "";
+            this.POZNAMKA.Text = "";
+            this.TEL.Text = "";
+            NacitajB();
+        }
+
+        /// <summary>
         /// Lists only today's orders, or with the filter on only those whose poz1 is null. Columns
         /// are styled by index, so the SELECT column order must stay as it is.
         /// </summary>

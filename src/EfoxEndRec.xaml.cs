@@ -64,6 +64,15 @@ namespace RestV25PG
             Functions.DoEvents();
         }
 
+        private void PBUK_Click(object sender, RoutedEventArgs e)
+        {
+            oFPM.SendSC(Elcom.FiscalPrinterComm.SimpleCommand.FinishReceipt);
+            string xStav = oFPM.FPState;
+            POPSTAV.Content = xStav;
+            PBUK.IsEnabled = xStav == "FISCAL_RECEIPT_ENDING";
+            Functions.DoEvents();
+        }
+
         private void PBRES_Click(object sender, RoutedEventArgs e)
         {
             oFPM.SendSC(Elcom.FiscalPrinterComm.SimpleCommand.Cancel);
