@@ -2720,6 +2720,20 @@ namespace RestV25PG
         }
 
         /// <summary>
+        /// UcetNaStol method: puts a paid bill's lines back on its (empty) table, with the bill's
+        /// date and time, and shows the table's sum on the floor plan.
+        /// </summary>
+        public static void UcetNaStol(DataTable xDt, string xStol, string xDatum, string xCas)
+        {
+            string cNazStol = Functions.GetNazST(xStol);
+            foreach (DataRow Ie in xDt.Rows) {
+                Functions.oPG.MSQ("INSERT INTO " + cNazStol + " (DATUM,CAS,STOL,GCPC,NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)",
+                    Functions.CTODW(xDatum), xCas, xStol, Functions.gCPC, Ie["NAZOV"], Ie["MNOZ"], Ie["PREDAJ"], Ie["DAKO"], Ie["MJ"], Ie["TOSK"], Ie["KOD"]);
+            }
+            Functions.SumaNaStol(cNazStol);
+        }
+
+        /// <summary>
         /// SumaNaStol method: puts the sum of a table's items (xNazStol = GetNazST(table)) on its ZOZGS
         /// row, 0 and no POPIS when the table has none, as UpravStol's tail does.
         /// </summary>

@@ -32,35 +32,21 @@ namespace RestV25PG
             }
         }
 
-        private void PBPR_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// Opens a window. Some windows close and null the shared connection, so it is made
+        /// again first.
+        /// </summary>
+        private static void Otvor<T>() where T : Window, new()
         {
             Functions.Init_PG();
-            new PredajFP().ShowDialog();
+            new T().ShowDialog();
         }
 
-        private void PBBI_Click(object sender, RoutedEventArgs e)
-        {
-            Functions.Init_PG();
-            new Bistro().ShowDialog();
-        }
-
-        private void PBSS_Click(object sender, RoutedEventArgs e)
-        {
-            Functions.Init_PG();
-            new SpravcaST().ShowDialog();
-        }
-
-        private void PBRZ_Click(object sender, RoutedEventArgs e)
-        {
-            Functions.Init_PG();
-            new ZozGSMob().ShowDialog();
-        }
-
-        private void PBER_Click(object sender, RoutedEventArgs e)
-        {
-            Functions.Init_PG();
-            new EfoxEndRec().ShowDialog();
-        }
+        private void PBPR_Click(object sender, RoutedEventArgs e) => Otvor<PredajFP>();
+        private void PBBI_Click(object sender, RoutedEventArgs e) => Otvor<Bistro>();
+        private void PBSS_Click(object sender, RoutedEventArgs e) => Otvor<SpravcaST>();
+        private void PBRZ_Click(object sender, RoutedEventArgs e) => Otvor<ZozGSMob>();
+        private void PBER_Click(object sender, RoutedEventArgs e) => Otvor<EfoxEndRec>();
 
         /// <summary>InfoWin takes a connected printer; it is disconnected after.</summary>
         private void PBIE_Click(object sender, RoutedEventArgs e)
@@ -79,10 +65,14 @@ namespace RestV25PG
             oEF.EFoxDisconnect();
         }
 
-        private void PBOA_Click(object sender, RoutedEventArgs e)
-        {
-            Functions.Init_PG();
-            new OApp().ShowDialog();
-        }
+        private void PBUC_Click(object sender, RoutedEventArgs e) => Otvor<Ucty>();
+        private void PBUV_Click(object sender, RoutedEventArgs e) => Otvor<UctyVK>();
+        private void PBKU_Click(object sender, RoutedEventArgs e) => Otvor<Rest24PGBC.UctyK>();
+        private void PBDU_Click(object sender, RoutedEventArgs e) => Otvor<DennaUz>();
+        private void PBDP_Click(object sender, RoutedEventArgs e) => Otvor<DelPol>();
+        private void PBPD_Click(object sender, RoutedEventArgs e) => Otvor<PrhlDokL>();
+        private void PBPL_Click(object sender, RoutedEventArgs e) => Otvor<PRHLPLU>();
+        private void PBIP_Click(object sender, RoutedEventArgs e) => Otvor<PrhlPlu1>();
+        private void PBOA_Click(object sender, RoutedEventArgs e) => Otvor<OApp>();
     }
 }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using PgSql;
 
 namespace RestV25PG
 {
@@ -48,11 +47,19 @@ namespace RestV25PG
             Functions.gOsobUCty = Functions.oIni.GetString("MAIN", "OSOBUCTY", "N");
         }
 
+        /// <summary>
+        /// The chosen product groups are kept in PLU/VYBTSK, where the report reads them; a
+        /// cancelled choice keeps the old ones.
+        /// </summary>
         private void PBVS_Click(object sender, RoutedEventArgs e)
         {
-            Functions.gMessage = "";
+            Functions.gMessage = Functions.oIni.GetString("PLU", "VYBTSK", "");
             WVybTSK reg = new WVybTSK();
             reg.ShowDialog();
+            if (Functions.gMessage != string.Empty)
+            {
+                Functions.oIni.WriteString("PLU", "VYBTSK", Functions.gMessage);
+            }
         }
 
         private void PBOK_Click(object sender, RoutedEventArgs e)

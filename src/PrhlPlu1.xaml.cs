@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using PgSql;
 
 namespace RestV25PG
 {
@@ -39,6 +38,31 @@ namespace RestV25PG
             }
             PBTL.IsEnabled = false;
             Functions.Init_PG();
+        }
+
+        /// <summary>
+        /// As PRHLPLU's OK: INVZOPR is made afresh from the sales of ZOPR for the dates, the
+        /// business day running from 06:00 to 06:00 of the next morning, then reported.
+        /// </summary>
+        private void PBOK_Click(object sender, RoutedEventArgs e)
+        {
+            if (D1.SelectedDate > D2.SelectedDate)
+            {
+                MessageBox.Show("Zle zadaný dátum.");
+                return;
+            }
+            Functions.oIni.WriteString("INVPLU", "DATOD", Functions.DTOCW(D1.SelectedDate.Value));
+            Functions.oIni.WriteString("INVPLU", "DATDO", Functions.DTOCW(D2.SelectedDate.Value));
+            if (Functions.oPG.IsTable("INVZOPR"))
+            {
+                Functions.oPG.MSQ("DROP TABLE INVZOPR");
+            }
+            Functions.oPG.ZalTab("INVZOPR", Functions.StructINVZOPR(), true);
+            string xPole = "DOKLAD,DATUM,CAS,TOSK,KOD,NAZOV,MNOZ,PREDAJ,STOL,SPUHR,OSUCET,DATUCT,CASUCT";
+            Functions.oPG.MSQ("INSERT INTO INVZOPR (" + xPole + ") SELECT " + xPole + " FROM ZOPR" + D1.SelectedDate.Value.Year.ToString() +
+                " WHERE DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) > @p0 AND DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) < @p1",
+                D1.SelectedDate.Value.Date.AddHours(6), D2.SelectedDate.Value.Date.AddDays(1).AddHours(6));
+            GetPLU();
         }
 
         private DataTable GetPLU()

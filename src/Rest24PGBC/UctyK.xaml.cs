@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Microsoft.Win32;
+using RestV25PG;
 
 
 namespace Rest24PGBC
@@ -95,11 +96,32 @@ namespace Rest24PGBC
       NacitajEK(xODT);
     }
 
+    /// <summary>
+    /// Fills the position filter CBVK: "00" (all, and an empty POZ) and each POZ once, sorted.
+    /// </summary>
     private void  NacitajEK(DataTable oDt)
     {
-      
-
-
+      string cEK = "";
+      string cVKOld = "00";
+      System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+      list.Add("00");
+      foreach (DataRow rR in oDt.Rows)
+      {
+        if (rR["POZ"].ToString().Trim() == string.Empty) cEK = "00"; else cEK = rR["POZ"].ToString().Trim();
+        list.Add(cEK);
+      }
+      list.Sort();
+      CBVK.Items.Clear();
+      CBVK.Items.Add(cVKOld);
+      foreach (string cKey in list)
+      {
+        if (string.Compare(cKey, cVKOld) > 0)
+        {
+          CBVK.Items.Add(cKey);
+          cVKOld = cKey;
+        }
+      }
+      CBVK.SelectedIndex = 0;
     }
 
     /// <summary>

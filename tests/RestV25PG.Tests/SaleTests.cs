@@ -22,11 +22,11 @@ namespace RestV25PG.Tests
         {
             Sale("Pivo", 2, 1.8m);
             Functions.oPG.MSQ("UPDATE PREDAJ01 SET STOL='S01',GCPC='01',DATUM='" + Functions.DTOCW(DateTime.Today) + "',CAS='10:00:00',MENO=''");
-            Functions.PredajUlozNaStol("COS01S01", "");
+            Functions.PredajUlozNaStol(Functions.GetNazST("S01"), "");
             Functions.oPG.MSQ("DROP TABLE PREDAJ01");
             Sale("Guláš", 1, 6.5m);
             Functions.oPG.MSQ("UPDATE PREDAJ01 SET STOL='S01',GCPC='01',DATUM='" + Functions.DTOCW(DateTime.Today) + "',CAS='10:05:00',MENO=''");
-            Functions.PredajUlozNaStol("COS01S01", "");
+            Functions.PredajUlozNaStol(Functions.GetNazST("S01"), "");
 
             var lines = Db.Rows("SELECT NAZOV,MNOZ,STOL,DATUM FROM COS01S01 ORDER BY ID");
             Assert.Equal(2, lines.Rows.Count);
@@ -55,6 +55,26 @@ namespace RestV25PG.Tests
             var sent = Db.Rows("SELECT NAZOV,MNOZ,SPUHR FROM EFOXLR ORDER BY ID");
             Assert.Equal(3, sent.Rows.Count);
             Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.Equal("K", r["SPUHR"]));
+        }
+
+        [Fact]
+        public void PaidBillPutBackOnItsTableShowsOnFloorPlan()
+        {
+            Functions.oPG.ZalTab("COS01S01", Functions.StructPredaj(), true);
+            var dt = new DataTable();
+            foreach (var c in new[] { "NAZOV", "MJ", "TOSK", "KOD" }) dt.Columns.Add(c, typeof(string));
+            foreach (var c in new[] { "MNOZ", "PREDAJ", "DAKO" }) dt.Columns.Add(c, typeof(decimal));
+            dt.Rows.Add("Pivo", "ks", "1", "1", 2m, 1.8m, 20m);
+            dt.Rows.Add("Kofola", "ks", "1", "2", 1m, 1.5m, 20m);
+
+            Functions.UcetNaStol(dt, "S01", "05.11.2026 0:00:00", "21:30:00");
+
+            var lines = Db.Rows("SELECT NAZOV,DATUM,CAS,STOL,GCPC FROM COS01S01 ORDER BY ID");
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.Equal(new DateTime(2026, 11, 5), lines.Rows[0]["DATUM"]);
+            Assert.Equal("21:30:00", lines.Rows[1]["CAS"]);
+            Assert.Equal("S01", lines.Rows[1]["STOL"]);
+            Assert.Equal(5.1m, Db.Dec("SELECT SUMA FROM ZOZGS WHERE NAZCHAR='S' AND NAZNUM=1"));
         }
 
         [Fact]
