@@ -73,6 +73,7 @@ namespace RestV25PG
         private void PBPD_Click(object sender, RoutedEventArgs e) => Otvor<PrhlDokL>();
         private void PBPL_Click(object sender, RoutedEventArgs e) => Otvor<PRHLPLU>();
         private void PBIP_Click(object sender, RoutedEventArgs e) => Otvor<PrhlPlu1>();
+        private void PBOU_Click(object sender, RoutedEventArgs e) => Otvor<SpravaOU>();
         private void PBOA_Click(object sender, RoutedEventArgs e) => Otvor<OApp>();
     }
 }

@@ -222,6 +222,7 @@ namespace RestV25PG
 
     private void PBNA_Click(object sender, RoutedEventArgs e)
     {
+      NacitajPUCET();
     }
 
     private void MDisable()

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
-using EfoxSW;
 using PgSQLSW;
 
 namespace RestV25PG
@@ -51,7 +50,7 @@ namespace RestV25PG
                 }
                 if (Functions.oPG.IsTable(lcTAB))
                 {
-                    string lcSql = "INSERT INTO " + lcNovyNazov + " SELECT " + lcSelVyr + " FROM " + lcTAB;
+                    string lcSql = "INSERT INTO " + lcNovyNazov + " (" + lcSelVyr + ") SELECT " + lcSelVyr + " FROM " + lcTAB;
                     Functions.oPG.MSQ(lcSql);
                     Functions.oPG.MSQ("DROP TABLE " + lcTAB);
                 }

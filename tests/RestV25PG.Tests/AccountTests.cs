@@ -28,5 +28,27 @@ namespace RestV25PG.Tests
             Assert.Equal(3m, zuct.Rows[0]["MNOZ"]);
             Assert.True(Functions.oPG.IsTable("OU1"));
         }
+
+        [Fact]
+        public void PartOfAccountPaidLeavesTheRest()
+        {
+            Db.Line("OU1", "1", "1", "Pivo", 3, 1.8m);
+            Db.Line("OU1", "1", "2", "Kofola", 1, 1.5m);
+            // The part as DelenyUcetOU picks it: KODKL the line's ID, CELKUZ its whole quantity.
+            Functions.oPG.ZalTab("PUCET1", Functions.StructPredaj(), true);
+            foreach (var (id, part, whole) in new[] { (1, 1m, "3"), (2, 1m, "1") })
+                Functions.oPG.MSQ("INSERT INTO PUCET1 (DATUM,CAS,KODKL,TOSK,KOD,NAZOV,MNOZ,PREDAJ,CELKUZ,DAKO,MJ) SELECT DATUM,CAS,CAST(ID AS TEXT),TOSK,KOD,NAZOV,@p0,PREDAJ,@p1,DAKO*100-100,MJ FROM OU1 WHERE ID=@p2",
+                    part, whole, id);
+            Functions.gDelenyUcet = "A";
+
+            Functions.UlozUcetPGOU("OU1", 0, "H", Db.Receipt(3.3m));
+            Functions.UpravOU("OU1");
+
+            var rest = Db.Rows("SELECT NAZOV,MNOZ FROM OU1");
+            Assert.Single(rest.Rows);
+            Assert.Equal("Pivo", rest.Rows[0]["NAZOV"]);
+            Assert.Equal(2m, rest.Rows[0]["MNOZ"]);
+            Assert.Equal(3.3m, Db.Dec("SELECT SUM(MNOZ*PREDAJ) FROM ZOPR" + Functions.gRok + " WHERE STOL='OU1'"));
+        }
     }
 }
