@@ -360,7 +360,7 @@ namespace RestV25PG
             // ICDPHICO
             if ((iData.ICDPH.Trim().Length < 10)) {
                 cS = (cS + (Functions.Center((iData.DIC + (" " + iData.ICO)), 42) + cEnter));
-                cS = (cS + (Functions.Center(("Kód pokladnice: " + iData.KODPOK.Trim().Substring(5)), 42) + cEnter));
+                cS = (cS + (Functions.Center(("Kód pokladnice: " + iData.KODPOK.Trim().Substring(4)), 42) + cEnter));
             }
             else {
                 cS = (cS + (Functions.Center((iData.DIC + iData.ICDPH), 42) + cEnter));

@@ -42,6 +42,55 @@ namespace RestV25PG
             new T().ShowDialog();
         }
 
+        /// <summary>
+        /// The administrator's password, typed in PWDInput, as GetPWD reads it. GetPWD closes and
+        /// nulls the shared connection; Otvor makes it again.
+        /// </summary>
+        private static bool Heslo()
+        {
+            Functions.Init_PG();
+            new PWDInput().ShowDialog();
+            string cPWD = Functions.gMessage;
+            if (cPWD == string.Empty)
+            {
+                return false;
+            }
+            if (cPWD != Functions.GetPWD("ADMIN"))
+            {
+                MessageBox.Show("Nespravne heslo.");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>KLSetup's changes take effect after a restart: "RESTART" ends the program.</summary>
+        private void PBNS_Click(object sender, RoutedEventArgs e)
+        {
+            if (!Heslo())
+            {
+                return;
+            }
+            Otvor<KLSetup>();
+            if (Functions.gMessage == "RESTART")
+            {
+                Application.Current.Shutdown();
+            }
+        }
+
+        private void PBKF_Click(object sender, RoutedEventArgs e)
+        {
+            if (Heslo())
+            {
+                Functions.Init_PG();
+                new ConfigSetup(Functions.gWD + "RestV25PG.INI").ShowDialog();
+            }
+        }
+
+        private void PBTL_Click(object sender, RoutedEventArgs e) { if (Heslo()) Otvor<NetDTSetup>(); }
+        private void PBHS_Click(object sender, RoutedEventArgs e) { if (Heslo()) Otvor<ChangePWD>(); }
+        private void PBPZ_Click(object sender, RoutedEventArgs e) { if (Heslo()) Otvor<MBackUpF>(); }
+        private void PBFA_Click(object sender, RoutedEventArgs e) { if (Heslo()) Otvor<WColorDlg>(); }
+
         private void PBPR_Click(object sender, RoutedEventArgs e) => Otvor<PredajFP>();
         private void PBBI_Click(object sender, RoutedEventArgs e) => Otvor<Bistro>();
         private void PBSS_Click(object sender, RoutedEventArgs e) => Otvor<SpravcaST>();
@@ -74,6 +123,8 @@ namespace RestV25PG
         private void PBPL_Click(object sender, RoutedEventArgs e) => Otvor<PRHLPLU>();
         private void PBIP_Click(object sender, RoutedEventArgs e) => Otvor<PrhlPlu1>();
         private void PBOU_Click(object sender, RoutedEventArgs e) => Otvor<SpravaOU>();
+        private void PBTO_Click(object sender, RoutedEventArgs e) => Otvor<Tovary25>();
+        private void PBZA_Click(object sender, RoutedEventArgs e) => Otvor<MBackUpLite>();
         private void PBOA_Click(object sender, RoutedEventArgs e) => Otvor<OApp>();
     }
 }

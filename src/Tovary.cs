@@ -420,6 +420,7 @@ namespace RestV25PG
         private void PBHL_Click(object sender, RoutedEventArgs e)
         {
             Functions.gMessage = "";
+            new FindTov().ShowDialog();
             if (Functions.gMessage.Length > 5)
             {
                 string[] gm = Functions.gMessage.Split(Convert.ToChar(";"));
