@@ -141,8 +141,10 @@ namespace PgSQLSW
         /// <summary>
         /// CREATE TABLE from a GetStructTable/Faadd structure (rows NAZOV, TYP, LEN, DEC, in order).
         /// A column named ID becomes an auto-numbered serial; without one, ID serial is added first.
-        /// C and M are text (LEN is not enforced), N integer (DEC = 0) or numeric(LEN,DEC), D date,
-        /// L boolean. The third argument (always true in the program) is not used.
+        /// C is bpchar with no length (LEN is not enforced; trailing spaces don't count in
+        /// comparisons, as the program compares padded codes such as TOSK='1 '), M text, N integer
+        /// (DEC = 0) or numeric(LEN,DEC) with DEFAULT 0 (lines are inserted without some numbers),
+        /// D date, L boolean. The third argument (always true in the program) is not used.
         /// </summary>
         public bool ZalTab(string name, DataTable structure, bool x)
         {
@@ -161,11 +163,13 @@ namespace PgSQLSW
                     pgType = "serial";
                 }
                 else if (typ == "N")
-                    pgType = dec > 0 ? "numeric(" + len + "," + dec + ")" : (len > 9 ? "bigint" : "integer");
+                    pgType = (dec > 0 ? "numeric(" + len + "," + dec + ")" : (len > 9 ? "bigint" : "integer")) + " DEFAULT 0";
                 else if (typ == "D")
                     pgType = "date";
                 else if (typ == "L")
                     pgType = "boolean";
+                else if (typ == "C")
+                    pgType = "bpchar";
                 else
                     pgType = "text";
                 cols.Add(col + " " + pgType);
