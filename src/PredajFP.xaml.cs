@@ -130,7 +130,7 @@ namespace RestV25PG
         }
 
         /// <summary>
-        /// Moves one table's lines onto another: the lines are stamped with the source table and
+        /// Moves one table's lines onto another: the lines are stamped with the target table, the source table and
         /// the time of the move, the source table is emptied and the floor plan shows both sums.
         /// </summary>
         private void PBPR_Click(object sender, RoutedEventArgs e)
@@ -151,7 +151,7 @@ namespace RestV25PG
                 Functions.oPG.ZalTab(cNazNa, Functions.StructPredaj(), true);
             }
             string cFields = string.Join(",", Functions.StructPredaj().AsEnumerable().Skip(1).Select(r => r["NAZOV"]));
-            _ = Functions.oPG.MSQ("UPDATE " + Functions.GetNazST(cZ) + " SET PSTOL=@p0, CPRESUN=@p1", cZ.Substring(0, 3), Functions.Time());
+            _ = Functions.oPG.MSQ("UPDATE " + Functions.GetNazST(cZ) + " SET PSTOL=@p0, CPRESUN=@p1, STOL=@p2", cZ.Substring(0, 3), Functions.Time(), cNa.Substring(0, 3));
             _ = Functions.oPG.MSQ("INSERT INTO " + cNazNa + " (" + cFields + ") SELECT " + cFields + " FROM " + Functions.GetNazST(cZ));
             Functions.VymazStol(cZ);
             Functions.SumaNaStol(cNazNa);
@@ -209,15 +209,17 @@ namespace RestV25PG
                 string cNazStol = Functions.GetNazST(cPP);
                 _ = Functions.oPG.MSQ("UPDATE PREDAJ" + Functions.gCPC + " SET STOL=@p0,GCPC=@p1,DATUM=@p2,CAS=@p3,MENO=''", cPP, Functions.gCPC, DateTime.Today, Functions.Time());
                 Functions.PredajUlozNaStol(cNazStol, "");
-                _ = Functions.oPG.MSQ("DROP TABLE PREDAJ" + Functions.gCPC);
-                Functions.oPG.ZalTab("PREDAJ" + Functions.gCPC, Functions.StructOBJ(), true);
                 _ = Functions.PripravUcet(cNazStol);
                 Functions.gStol = cPP;
                 Functions.gMessage = "PP";
-                _ = new UkazUcet().ShowDialog();
+                UkazUcet oUc = new UkazUcet();
+                oUc.Title = cPP;
+                _ = oUc.ShowDialog();
+                _ = Functions.oPG.MSQ("DROP TABLE " + cNazStol);
                 if (Functions.gSaleOK)
                 {
-                    _ = Functions.oPG.MSQ("DROP TABLE " + cNazStol);
+                    _ = Functions.oPG.MSQ("DROP TABLE PREDAJ" + Functions.gCPC);
+                    Functions.oPG.ZalTab("PREDAJ" + Functions.gCPC, Functions.StructOBJ(), true);
                 }
                 NacitajPredaj();
             }
@@ -311,6 +313,7 @@ namespace RestV25PG
         {
             string cSql;
             DataTable dTp = ((DataView)B1.ItemsSource).ToTable();
+            int nRiadok = B1.SelectedIndex;
             if (dTp.Rows.Count == 0)
             {
                 return;
@@ -325,8 +328,10 @@ namespace RestV25PG
                 cSql = "INSERT INTO PREDAJ" + Functions.gCPC + " (TOSK,KOD,NAZOV,MNOZ,PREDAJ,DAKO,MJ) VALUES ('" + SqlText(dR["TOSK"].ToString().Trim()) + "','" + SqlText(dR["KOD"].ToString().Trim()) + "','" + SqlText(dR["NAZOV"].ToString().Trim()) + "'," + SqlNum(dR["MNOZ"].ToString()) + "," + SqlNum(dR["PREDAJ"].ToString()) + "," + SqlNum(dR["DAKO"].ToString()) + ",'" + SqlText(dR["MJ"].ToString().Trim()) + "')";
                 _ = Functions.oPG.MSQ(cSql);
             }
-            // The rebuilt table numbers its lines afresh: the grid takes the new IDs.
+            // The rebuilt table numbers its lines afresh: the grid takes the new IDs, and the
+            // same line (same place, rows keep their order) is selected again.
             NacitajPredaj();
+            B1.SelectedIndex = nRiadok;
         }
 
         /// <summary>
