@@ -24,6 +24,10 @@ namespace RestV25PG
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             DataTable tabb;
+            if (!Functions.oPG.IsTable("predaj" + Functions.gCPC))
+            {
+                Functions.oPG.ZalTab("predaj" + Functions.gCPC, Functions.StructOBJ(), true);
+            }
             tabb = Functions.oPG.MSD("select id from predaj" + Functions.gCPC);
             decimal nSum;
             string cDt = Functions.DTOCW(DateTime.Today);

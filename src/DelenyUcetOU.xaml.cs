@@ -109,11 +109,11 @@ namespace RestV25PG
             || nCast <= 0 || nCast > nMnoz)
         { MessageBox.Show("Nespravne mnozstvo."); return; }
       }
-      // The row is laid out as PripravOU + Ucet2Tab lay out a whole bill (DAKO as a percentage,
-      // PPREDAJ 0), so a partial bill prints and is stored like a full one.
+      // The row is laid out as PripravOU + Ucet2Tab lay out a whole bill (DAKO as PripravOU turns
+      // it into a percentage, PPREDAJ 0), so a partial bill prints and is stored like a full one.
       string cSql = "INSERT INTO " + cPucet
         + " (DATUM,CAS,KODKL,MENO,TOSK,KOD,NAZOV,MNOZ,PREDAJ,PPREDAJ,STOL,CELKUZ,DAKO,MJ,EAN,PSTOL,CPRESUN)"
-        + " SELECT DATUM,CAS,CAST(ID AS TEXT),MENO,TOSK,KOD,NAZOV,@p0,PREDAJ,0,STOL,@p1,DAKO*100-100,MJ,EAN,PSTOL,CPRESUN"
+        + " SELECT DATUM,CAS,CAST(ID AS TEXT),MENO,TOSK,KOD,NAZOV,@p0,PREDAJ,0,STOL,@p1,CASE WHEN DAKO > 1.9 OR DAKO = 0 THEN DAKO ELSE DAKO*100-100 END,MJ,EAN,PSTOL,CPRESUN"
         + " FROM " + cNazTab + " WHERE ID=@p2";
       if (!Functions.oPG.MSQ(cSql, nCast, nMnoz.ToString("0.###", CultureInfo.InvariantCulture), nId))
       { MessageBox.Show("Polozku sa nepodarilo zapisat."); return; }

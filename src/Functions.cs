@@ -812,6 +812,10 @@ namespace RestV25PG
                 string cHR1;
                 string cHR2;
                 string cHR3;
+                if (!Functions.oPG.IsTable("PDBUCET"))
+                {
+                    Functions.InitPDBUCET();
+                }
                 oT = Functions.oPG.MSD("SELECT * FROM PDBUCET");
                 cHR1 = oT.Rows[0]["HR1"].ToString();
                 cHR2 = oT.Rows[0]["HR2"].ToString();
@@ -1212,6 +1216,9 @@ namespace RestV25PG
                                 if ((Functions.TextBoxAN("Osobny ucet..", "Ulozit do zoznamu uctov?") == "Ano")) {
                                     Functions.UlozUcetPGOU(cStol, (decimal)Functions.gZlava, "X", oLRI);
                                 }
+                            }
+                            else if ((cStol == "Bistro")) {
+                                Functions.BUlozUcetPG("X", oLRI);
                             }
                             else {
                                 Functions.UlozUcetPG(cStol, (decimal)Functions.gZlava, "X", oLRI);
@@ -2202,8 +2209,8 @@ namespace RestV25PG
                 cNaz = oT.Rows[0]["NAZOV"].ToString();
                 cMeno = oT.Rows[0]["MENO"].ToString();
                 nDAK = System.Convert.ToDecimal(oT.Rows[0]["DAKO"]);
-                nZLava = ((nDAK * 100) 
-                            - new decimal(100));
+                nZLava = (((nDAK > new decimal(19, 0, 0, false, 1)) || (nDAK == decimal.Zero)) ? nDAK : ((nDAK * 100) 
+                            - new decimal(100)));
                 nPD = System.Convert.ToDecimal(oT.Rows[0]["PREDAJ"]);
                 cMJ = oT.Rows[0]["MJ"].ToString();
                 dDatum = System.Convert.ToDateTime(oT.Rows[0]["DATUM"]);
@@ -2231,8 +2238,8 @@ namespace RestV25PG
                         oRow["STOL"] = cStol;
                         oTUcet.Rows.Add(oRow);
                         nDAK = System.Convert.ToDecimal(Ie["DAKO"]);
-                        nZLava = ((nDAK * 100) 
-                                    - new decimal(100));
+                        nZLava = (((nDAK > new decimal(19, 0, 0, false, 1)) || (nDAK == decimal.Zero)) ? nDAK : ((nDAK * 100) 
+                                    - new decimal(100)));
                         cTosk = Ie["TOSK"].ToString();
                         cKod = Ie["KOD"].ToString();
                         cNaz = Ie["NAZOV"].ToString();

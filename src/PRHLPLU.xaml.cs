@@ -605,7 +605,7 @@ namespace RestV25PG
                     break;
                 default:
                     xVeta = "SELECT " + xZoznPole + " FROM ZOBJ" + xR2D +
-                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>'06:00:00' ) " +
+                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>'06:00:00' ) " +
                             " OR ( DATUM='" + xDODC + "' AND CAS<'06:00:00') " +
                             " OR ( DATUM>'" + xTD1 + "' AND DATUM<'" + xDODC + "' ) ";
                     break;

@@ -95,8 +95,8 @@ namespace RestV25PG
           nSuma = 0;
         }
         // The decimal comma is replaced with a point so the SQL literal parses. For example,
-        // 1234.5 formatted with N2 in a Slovak culture gives "1 234,50", which becomes "1 234.50".
-        Functions.oPG.MSQ("UPDATE OSUCTYZ SET SUMA=" + nSuma.ToString("N2").Replace(",",".") + " WHERE NAZTAB='" + cNazTab + "'");
+        // 1234.5 formatted with F2 in a Slovak culture gives "1234,50", which becomes "1234.50".
+        Functions.oPG.MSQ("UPDATE OSUCTYZ SET SUMA=" + nSuma.ToString("F2").Replace(",",".") + " WHERE NAZTAB='" + cNazTab + "'");
       }
 
       // Only rows with SUMAUCT = 0 are listed. Column indexes follow the SELECT order.
