@@ -26,10 +26,7 @@ namespace RestV25PG
             Functions.ZOZGSTest();
             Functions.InitPWD();
             Functions.TestDTSetup();
-            if (Functions.oIni.GetString("MAIN", "EKASA", "A") == "A")
-            {
-                Functions.InitEfoxNet();
-            }
+            Functions.InitEfoxNet();
         }
 
         /// <summary>
@@ -124,6 +121,7 @@ namespace RestV25PG
         private void PBIP_Click(object sender, RoutedEventArgs e) => Otvor<PrhlPlu1>();
         private void PBOU_Click(object sender, RoutedEventArgs e) => Otvor<SpravaOU>();
         private void PBTO_Click(object sender, RoutedEventArgs e) => Otvor<Tovary25>();
+        private void PBTS_Click(object sender, RoutedEventArgs e) => Otvor<TovSkup>();
         private void PBZA_Click(object sender, RoutedEventArgs e) => Otvor<MBackUpLite>();
         private void PBOA_Click(object sender, RoutedEventArgs e) => Otvor<OApp>();
     }
