@@ -11,4 +11,7 @@ fi
 su postgres -c "psql -q -c \"ALTER USER postgres PASSWORD '0000'\""
 su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='restv25pg_test'\"" | grep -q 1 \
     || su postgres -c "createdb restv25pg_test"
-dotnet test tests/RestV25PG.Tests
+# IniFileXS calls kernel32, which Mono doesn't have: tests/kernel32.c answers as an empty INI file.
+mkdir -p tests/RestV25PG.Tests/obj
+gcc -shared -fPIC -o tests/RestV25PG.Tests/obj/libkernel32.so tests/kernel32.c
+LD_LIBRARY_PATH="$PWD/tests/RestV25PG.Tests/obj${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" dotnet test tests/RestV25PG.Tests

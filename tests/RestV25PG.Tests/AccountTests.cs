@@ -30,6 +30,20 @@ namespace RestV25PG.Tests
         }
 
         [Fact]
+        public void AccountBillKeepsRateOfGoodsAndTurnsCoefficientIntoPercent()
+        {
+            Db.Line("OU1", "1", "1", "Pivo", 1, 1.8m);
+            Db.Line("OU1", "1", "2", "Džús", 1, 2.0m);
+            Functions.oPG.MSQ("UPDATE OU1 SET DAKO=23 WHERE KOD='2'");
+
+            Functions.PripravOU("OU1");
+
+            var bill = Db.Rows("SELECT KOD,DAKO FROM PUCET1 ORDER BY KOD");
+            Assert.Equal(20m, bill.Rows[0]["DAKO"]);
+            Assert.Equal(23m, bill.Rows[1]["DAKO"]);
+        }
+
+        [Fact]
         public void PartOfAccountPaidLeavesTheRest()
         {
             Db.Line("OU1", "1", "1", "Pivo", 3, 1.8m);

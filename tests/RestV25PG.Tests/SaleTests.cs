@@ -37,6 +37,36 @@ namespace RestV25PG.Tests
         }
 
         [Fact]
+        public void NoteLineParkedOnTableComesIntoItsBill()
+        {
+            Sale("Hranolky", 1, 2.5m);
+            Functions.PBSEPF("Bez soli", "1");
+            Functions.oPG.MSQ("UPDATE PREDAJ01 SET STOL='S01',GCPC='01',DATUM='" + Functions.DTOCW(DateTime.Today) + "',CAS='10:00:00',MENO=''");
+            Functions.PredajUlozNaStol(Functions.GetNazST("S01"), "");
+
+            Functions.PripravUcet("COS01S01");
+
+            var bill = Db.Rows("SELECT KOD,NAZOV,MNOZ,DAKO FROM PUCET1 ORDER BY KOD");
+            Assert.Equal(2, bill.Rows.Count);
+            Assert.Equal("00", bill.Rows[0]["KOD"].ToString().Trim());
+            Assert.StartsWith("Bez soli *", bill.Rows[0]["NAZOV"].ToString());
+            Assert.Equal(0m, bill.Rows[0]["DAKO"]);
+            Assert.Equal(20m, bill.Rows[1]["DAKO"]);
+            Assert.Equal(2.5m, Functions.SumaStolu("PUCET1"));
+        }
+
+        [Fact]
+        public void PreBillOnNewDatabaseHasDefaultHeader()
+        {
+            Db.Line("PUCET1", "1", "1", "Pivo", 2, 1.8m);
+
+            string text = Functions.Ucet2TXT25(Db.Rows("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM PUCET1"));
+
+            Assert.Contains(Functions.UniTo852("P r e d b e ž n ý   ú č e t"), text);
+            Assert.Contains("Pivo", text);
+        }
+
+        [Fact]
         public void TableBillGroupsEqualItemsAndKeepsLinesSentToRegister()
         {
             Db.Line("COS01S01", "1", "1", "Pivo", 2, 1.8m);
