@@ -130,8 +130,9 @@ namespace RestV25PG
         }
 
         /// <summary>
-        /// Moves one table's lines onto another: the lines are stamped with the target table, the source table and
-        /// the time of the move, the source table is emptied and the floor plan shows both sums.
+        /// Moves one table's lines onto another: the lines are stamped with the target table, the
+        /// source table and the time of the move, the source table is emptied and the floor plan
+        /// shows both sums.
         /// </summary>
         private void PBPR_Click(object sender, RoutedEventArgs e)
         {
@@ -190,7 +191,8 @@ namespace RestV25PG
 
         /// <summary>
         /// With tables, the informative bill of a table. Without tables, the only way to bill: the
-        /// sale is moved onto the pseudo-table PP&lt;gnKlient&gt; as PBUL parks it, and paid in UkazUcet.
+        /// sale is copied onto the pseudo-table PP&lt;gnKlient&gt; as PBUL parks it, and paid in UkazUcet;
+        /// the sale stays in PREDAJ until the bill is paid.
         /// </summary>
         private void PBPP_Click(object sender, RoutedEventArgs e)
         {
