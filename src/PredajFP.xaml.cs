@@ -192,7 +192,8 @@ namespace RestV25PG
         /// <summary>
         /// With tables, the informative bill of a table. Without tables, the only way to bill: the
         /// sale is copied onto the pseudo-table PP&lt;gnKlient&gt; as PBUL parks it, and paid in UkazUcet;
-        /// the sale stays in PREDAJ until the bill is paid.
+        /// the sale stays in PREDAJ until the bill is paid, and the lines this press logged in
+        /// ZOBJ&lt;gRok&gt; are taken out again when it is not.
         /// </summary>
         private void PBPP_Click(object sender, RoutedEventArgs e)
         {
@@ -209,7 +210,8 @@ namespace RestV25PG
             {
                 string cPP = "PP" + Functions.gnKlient.ToString().Trim();
                 string cNazStol = Functions.GetNazST(cPP);
-                _ = Functions.oPG.MSQ("UPDATE PREDAJ" + Functions.gCPC + " SET STOL=@p0,GCPC=@p1,DATUM=@p2,CAS=@p3,MENO=''", cPP, Functions.gCPC, DateTime.Today, Functions.Time());
+                string cCas = Functions.Time();
+                _ = Functions.oPG.MSQ("UPDATE PREDAJ" + Functions.gCPC + " SET STOL=@p0,GCPC=@p1,DATUM=@p2,CAS=@p3,MENO=''", cPP, Functions.gCPC, DateTime.Today, cCas);
                 Functions.PredajUlozNaStol(cNazStol, "");
                 _ = Functions.PripravUcet(cNazStol);
                 Functions.gStol = cPP;
@@ -222,6 +224,10 @@ namespace RestV25PG
                 {
                     _ = Functions.oPG.MSQ("DROP TABLE PREDAJ" + Functions.gCPC);
                     Functions.oPG.ZalTab("PREDAJ" + Functions.gCPC, Functions.StructOBJ(), true);
+                }
+                else
+                {
+                    _ = Functions.oPG.MSQ("DELETE FROM ZOBJ" + Functions.gRok + " WHERE STOL=@p0 AND DATUM=@p1 AND CAS=@p2", cPP, DateTime.Today, cCas);
                 }
                 NacitajPredaj();
             }
