@@ -142,7 +142,8 @@ namespace RestV25PG
                 return;
             }
             string cNa = MVybStol();
-            if (lVybStol == false || cNa == cZ || !Functions.oPG.IsTable(Functions.GetNazST(cZ)))
+            string cNazZ = Functions.GetNazST(cZ);
+            if (lVybStol == false || cNa == cZ || !Functions.oPG.IsTable(cNazZ))
             {
                 return;
             }
@@ -152,8 +153,8 @@ namespace RestV25PG
                 Functions.oPG.ZalTab(cNazNa, Functions.StructPredaj(), true);
             }
             string cFields = string.Join(",", Functions.StructPredaj().AsEnumerable().Skip(1).Select(r => r["NAZOV"]));
-            _ = Functions.oPG.MSQ("UPDATE " + Functions.GetNazST(cZ) + " SET PSTOL=@p0, CPRESUN=@p1, STOL=@p2", cZ.Substring(0, 3), Functions.Time(), cNa.Substring(0, 3));
-            _ = Functions.oPG.MSQ("INSERT INTO " + cNazNa + " (" + cFields + ") SELECT " + cFields + " FROM " + Functions.GetNazST(cZ));
+            _ = Functions.oPG.MSQ("UPDATE " + cNazZ + " SET PSTOL=@p0, CPRESUN=@p1, STOL=@p2", cZ.Substring(0, 3), Functions.Time(), cNa.Substring(0, 3));
+            _ = Functions.oPG.MSQ("INSERT INTO " + cNazNa + " (" + cFields + ") SELECT " + cFields + " FROM " + cNazZ);
             Functions.VymazStol(cZ);
             Functions.SumaNaStol(cNazNa);
         }
