@@ -309,11 +309,8 @@ namespace RestV25PG
                 cStLine3 = "";
             }
             else {
-                if ((((iData.SULICA.Length + 1) 
-                            + iData.SMESTO.Length) > 42)) {
-                    // tlac len ulicu
-                    cStLine = (Functions.Center(iData.SULICA, 42) + cEnter);
-                }
+                // tlac len ulicu
+                cStLine = (Functions.Center(iData.SULICA, 42) + cEnter);
                 // mesto krajina su podla dlzky pod sebou
                 if ((((iData.SMESTO.Length + 1) 
                             + iData.SKRAJINA.Length) > 42)) {
@@ -1962,7 +1959,7 @@ namespace RestV25PG
                 if ((Functions.oIni.GetString("EFOX", "VATRATES", "") != string.Empty)) 
                 {
                     string[] v;
-                    v = Functions.oIni.GetString("EFOX", "VATRATES", "").Split(new char[] {System.Convert.ToChar(";")});
+                    v = Functions.oIni.GetString("EFOX", "VATRATES", "").Split(new char[] {System.Convert.ToChar(";")}, StringSplitOptions.RemoveEmptyEntries);
                     Functions.gTaxRates = new System.Collections.Generic.List<EFoxVatRates>();
                     foreach (string VArr in v) {
                         Functions.gTaxRates.Add(new EFoxVatRates("", "", VArr));
@@ -2321,7 +2318,9 @@ namespace RestV25PG
                         + "\', PSTOL=\'OU\', CPRESUN=\'" + cCas_1 + "\', MENO=\'" + Functions.gMenoC.Trim().Replace("'", "''") 
                         + "\' ,OSUCET=\'" + cOsUc + "\'");
             try {
-                Functions.oPG.MSQ(cSql);
+                if (!Functions.oPG.MSQ(cSql)) {
+                    throw new System.Exception();
+                }
             }
             catch  {
                 lOK = false;
@@ -2331,7 +2330,9 @@ namespace RestV25PG
             cPom = ("KODKL,MENO,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DATUM,CAS,STOL,DAKO,EAN,CPRESUN,PSTOL");
             cSql = ("INSERT INTO " + cOsUc + " (" + cPom + ") SELECT " + cPom + " FROM  " + Functions.GetNazST(cStol));
             try {
-                Functions.oPG.MSQ(cSql);
+                if (!Functions.oPG.MSQ(cSql)) {
+                    throw new System.Exception();
+                }
             }
             catch  {
                 lOK = false;
@@ -2345,7 +2346,9 @@ namespace RestV25PG
             cPom = " KODKL,MENO,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DATUM,CAS,STOL,DAKO,EAN,CPRESUN,PSTOL,OSUCET";
             cSql = ("INSERT INTO TMPOU (" + (cPom + (") SELECT " + (cPom + (" FROM  " + Functions.GetNazST(cStol)))))); 
             try {
-                Functions.oPG.MSQ(cSql);
+                if (!Functions.oPG.MSQ(cSql)) {
+                    return false;
+                }
             }
             catch  {
             }
@@ -2358,7 +2361,9 @@ namespace RestV25PG
             cPom = " KODKL,MENO,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DATUM,CAS,STOL,DAKO,EAN,CPRESUN,PSTOL,OSUCET,DATUCT,CASUCT";
             cSql = ("INSERT INTO ZOOU" + Functions.gRok + " (" + cPom + ") SELECT " + cPom + " FROM  TMPOU"); 
             try {
-                Functions.oPG.MSQ(cSql);
+                if (!Functions.oPG.MSQ(cSql)) {
+                    return false;
+                }
             }
             catch  {
                 lOK = false;
@@ -2832,7 +2837,8 @@ namespace RestV25PG
         public static string GetPWD(string xUser)
         {
             string cPWD;
-            if ((Functions.oPG == null)) {
+            bool lOpen = (Functions.oPG == null);
+            if (lOpen) {
                 Functions.oPG = new PgSQLSW.PGConnection();
                 Functions.oPG.PgConnect();
                 if (!Functions.oPG.Connected) {
@@ -2866,8 +2872,11 @@ namespace RestV25PG
                     cS = cObslPWD;
                     break;
             }
-            Functions.oPG.Close();
-            Functions.oPG = null;
+            // Only a connection opened here is closed again; the program's own stays open.
+            if (lOpen) {
+                Functions.oPG.Close();
+                Functions.oPG = null;
+            }
             return cS;
         }
 
@@ -3346,13 +3355,13 @@ namespace RestV25PG
             sender.Connect(remoteEP);
             if (lRemove0D) {
                 string[] cLines;
-                cLines = System.IO.File.ReadAllLines(cFilePath);
+                cLines = System.IO.File.ReadAllLines(cFilePath, System.Text.Encoding.GetEncoding(28591));
                 string ctmp;
                 ctmp = "";
                 foreach (string Ie in cLines) {
                     ctmp = (ctmp + (Ie + "\n"));
                 }
-                System.IO.File.WriteAllText("TMP.TXT", ctmp, System.Text.Encoding.Unicode);
+                System.IO.File.WriteAllText("TMP.TXT", ctmp, System.Text.Encoding.GetEncoding(28591));
                 bytesToSend = System.IO.File.ReadAllBytes("TMP.txt");
             }
             else {
@@ -4406,7 +4415,7 @@ namespace RestV25PG
         /// </summary>
         public static void Init_PG()
         {
-            if ((Functions.oPG == null)) {
+            if ((Functions.oPG == null) || !Functions.oPG.Connected) {
                 Functions.oPG = new PgSQLSW.PGConnection();
                 Functions.oPG.PgConnect();
             }

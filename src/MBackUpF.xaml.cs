@@ -93,8 +93,6 @@ namespace RestV25PG
 
                 String connString = oNpgb.ToString();
 
-                // The connection is never closed here, so with pooling on it stays held until
-                // collected.
                 NpgsqlConnection conn = new NpgsqlConnection(connString);
 
                 conn.Open();
@@ -104,6 +102,7 @@ namespace RestV25PG
                     Functions.oIni.WriteString("MAIN", "CONNSTR", connString);
                     MessageBox.Show("Connection test  succesful.");
                 }
+                conn.Close();
             }
             catch (Exception ex)
             {
@@ -131,8 +130,6 @@ namespace RestV25PG
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // A trailing backslash is added because the file name is appended straight onto
-                // this folder when the backup path is built.
                 BCUPDIR.Text = dialog.SelectedPath + "\\";
             }
         }
@@ -166,7 +163,7 @@ namespace RestV25PG
 
         /// <summary>
         /// Runs pg_dump and returns the target file path, or "" if starting or waiting on the
-        /// process throws. The exit code of pg_dump is not checked.
+        /// process throws or pg_dump ends with an error.
         /// </summary>
         private string MPGBCUP()
         {
@@ -187,24 +184,31 @@ namespace RestV25PG
                 // pg_dump reads the password from PGPASSWORD, so it never appears on the command
                 // line; this sets it for the whole process, not just the child.
                 Environment.SetEnvironmentVariable("PGPASSWORD", ARPswd);
-                // For example, folder "C:\B\", name "pos" at 09:05:30 on 3 March 2024 gives
+                // For example, folder "C:\B", name "pos" at 09:05:30 on 3 March 2024 gives
                 // "C:\B\pos_2024_03_03_09_05.backup". This relies on MTime returning at least
                 // "HH:mm".
-                Carg1 = ARBDir + ARFName + "_" + DateTime.Now.ToString("yyyy") + "_" + DateTime.Now.ToString("MM") + "_" + DateTime.Now.ToString("dd") + "_" + MTime().Substring(0, 5).Replace(":", "_") + ".backup";
+                Carg1 = Path.Combine(ARBDir, ARFName + "_" + DateTime.Now.ToString("yyyy") + "_" + DateTime.Now.ToString("MM") + "_" + DateTime.Now.ToString("dd") + "_" + MTime().Substring(0, 5).Replace(":", "_") + ".backup");
                 string Carg2 = " -U " + QuoteArg(ARUser) + " -d " + QuoteArg(ARDbase) + " -f " + QuoteArg(Carg1) + " -h " + QuoteArg(ARSer) + " -p " + QuoteArg(ARPort);
                 var myProgram = new System.Diagnostics.Process();
                 myProgram.StartInfo.FileName = ARComdir + "\\pg_dump.exe";
                 myProgram.StartInfo.Arguments = Carg2;
-                // Both streams are redirected but never read; output large enough to fill a pipe
-                // buffer could block the child before WaitForExit returns.
+                // pg_dump writes the dump to the file; its errors are read before waiting, so a
+                // full pipe can't block it.
                 myProgram.StartInfo.RedirectStandardOutput = true;
                 myProgram.StartInfo.RedirectStandardError = true;
                 myProgram.StartInfo.UseShellExecute = false;
                 myProgram.StartInfo.CreateNoWindow = true;
                 myProgram.Start();
+                string cErr = myProgram.StandardError.ReadToEnd();
                 // Blocks the UI thread until the dump finishes.
                 myProgram.WaitForExit();
+                int nExit = myProgram.ExitCode;
                 myProgram.Close();
+                if (nExit != 0)
+                {
+                    MessageBox.Show("BackUp Error: " + cErr);
+                    return "";
+                }
                 return Carg1;
             }
             catch (Exception Ex)

@@ -88,7 +88,8 @@ namespace RestV25PG
 
         /// <summary>
         /// Same backup steps as MBackUpF.MPGBCUP, but the connection values are read from
-        /// PGSETUP.INI instead of the form. The result is the file path, or "" on exception.
+        /// PGSETUP.INI instead of the form. The result is the file path, or "" on exception or when
+        /// pg_dump ends with an error.
         /// </summary>
         private string MBackUp()
 
@@ -101,8 +102,6 @@ namespace RestV25PG
             string ARPswd = oInf.GetString("MAIN", "PASSWORD", "0000");
             string ARDbase = oInf.GetString("MAIN", "DBNAME", "postgres");
 
-            // The folder is used as typed; without a trailing backslash the file name joins the
-            // last folder name.
             string ARBDir = BCUPDIR.Text;
             string ARFName = BCFILENAME.Text;
             string ARComdir = BCCOMDIR.Text;
@@ -115,7 +114,7 @@ namespace RestV25PG
                 Environment.SetEnvironmentVariable("PGPASSWORD", ARPswd);
                 // For example, "D:\Z\" + "pos" at 14:07 on 1 Dec 2024 gives
                 // "D:\Z\pos_2024_12_01_14_07.backup".
-                Carg1 = ARBDir + ARFName + "_" + DateTime.Now.ToString("yyyy") + "_" + DateTime.Now.ToString("MM") + "_" + DateTime.Now.ToString("dd") + "_" + MTime().Substring(0, 5).Replace(":", "_") + ".backup";
+                Carg1 = Path.Combine(ARBDir, ARFName + "_" + DateTime.Now.ToString("yyyy") + "_" + DateTime.Now.ToString("MM") + "_" + DateTime.Now.ToString("dd") + "_" + MTime().Substring(0, 5).Replace(":", "_") + ".backup");
                 Carg2 = " -U " + QuoteArg(ARUser) + " -d " + QuoteArg(ARDbase) + " -f " + QuoteArg(Carg1) + " -h " + QuoteArg(ARSer) + " -p " + QuoteArg(ARPort);
                 var myProgram = new System.Diagnostics.Process();
                 myProgram.StartInfo.FileName = ARComdir + "\\pg_dump.exe";
@@ -125,9 +124,15 @@ namespace RestV25PG
                 myProgram.StartInfo.UseShellExecute = false;
                 myProgram.StartInfo.CreateNoWindow = true;
                 myProgram.Start();
-                // pg_dump's exit code is not read, so a failed dump still returns the file path.
+                string cErr = myProgram.StandardError.ReadToEnd();
                 myProgram.WaitForExit();
+                int nExit = myProgram.ExitCode;
                 myProgram.Close();
+                if (nExit != 0)
+                {
+                    MessageBox.Show("BackUp Error: " + cErr);
+                    return "";
+                }
                 return Carg1;
             }
             catch (Exception Ex)

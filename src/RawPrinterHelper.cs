@@ -58,7 +58,14 @@ public class RawPrinterHelper
 
     public static bool SendFileToPrinter(string szPrinterName, string szFileName)
     {
-        return SendBytesToPrinter(szPrinterName, File.ReadAllBytes(szFileName));
+        byte[] aBytes = File.ReadAllBytes(szFileName);
+        // The program writes its print files as UTF-16 text whose chars carry the printer's bytes
+        // (UniTo852 output): such a file is sent as one byte a char, others as they are.
+        if (aBytes.Length > 1 && aBytes[0] == 0xFF && aBytes[1] == 0xFE)
+        {
+            return SendStringToPrinter(szPrinterName, System.Text.Encoding.Unicode.GetString(aBytes, 2, aBytes.Length - 2));
+        }
+        return SendBytesToPrinter(szPrinterName, aBytes);
     }
 
     public static bool SendStringToPrinter(string szPrinterName, string szString)

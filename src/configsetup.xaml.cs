@@ -39,7 +39,7 @@ namespace RestV25PG
 
             foreach (string lines in lines1)
             {
-                if (lines.Trim().Length == 0)
+                if (lines.Trim().Length == 0 || lines.IndexOf("=") < 0)
                 {
                     continue;
                 }
@@ -50,9 +50,8 @@ namespace RestV25PG
                 }
                 else
                 {
-                    // A value that contains "=" is cut off at the second "=", so saving it
-                    // unchanged does not rewrite it, but editing it drops that remainder.
-                    pole = lines.Split(Convert.ToChar("="));
+                    // Only the first "=" separates the name; a value may contain "=" itself.
+                    pole = lines.Split(new char[] { Convert.ToChar("=") }, 2);
                     row = dt.NewRow();
                     row["SEKCIA"] = cNazov;
                     row["NAZOV"] = pole[0];

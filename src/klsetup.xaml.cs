@@ -236,8 +236,8 @@ namespace RestV25PG {
         }
 
         /// <summary>
-        /// shiftPress is set by any key press in the window, not only Shift. It is cleared only
-        /// after the Ident2IU branch runs, so one key press can route a later click there.
+        /// shiftPress is set by a Shift key press in the window and cleared by any other key. It is
+        /// cleared after the Ident2IU branch runs.
         /// </summary>
         private void PBHL_Click(object sender, RoutedEventArgs e) {
             if (shiftPress) {
@@ -277,7 +277,7 @@ namespace RestV25PG {
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e) {
-            shiftPress = true;
+            shiftPress = (e.Key == Key.LeftShift || e.Key == Key.RightShift);
         }
 
         private void RBPG_Checked(object sender, RoutedEventArgs e) {

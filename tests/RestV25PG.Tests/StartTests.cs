@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Xunit;
 
 namespace RestV25PG.Tests
@@ -36,6 +37,21 @@ namespace RestV25PG.Tests
             Assert.Equal("KUCHYNA", dt.Rows[0]["NAZOV"]);
             Assert.Equal(0m, Convert.ToDecimal(dt.Rows[0]["POSUNH"]));
             Assert.False(Functions.oPG.IsTable("dtsetuptmp"));
+        }
+
+        [Fact]
+        public void StartConnectsAgainOnceDatabaseIsReachable()
+        {
+            string ini = File.ReadAllText("PGSETUP.INI");
+            File.WriteAllText("PGSETUP.INI", ini.Replace("PORT=5432", "PORT=1"));
+            Functions.oPG = null;
+            Functions.Init_PG();
+            Assert.False(Functions.oPG.Connected);
+
+            File.WriteAllText("PGSETUP.INI", ini);
+            Functions.Init_PG();
+
+            Assert.True(Functions.oPG.Connected);
         }
     }
 }
