@@ -27,6 +27,7 @@ namespace RestV25PG
                 if (!Functions.oPG.Connected)
                 {
                     MessageBox.Show("Connection ERROR");
+                    Functions.oPG = null;
                     this.Close();
                     return;
                 }

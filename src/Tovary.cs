@@ -75,6 +75,7 @@ namespace RestV25PG
 
         private void PBAD_Click(object sender, RoutedEventArgs e)
         {
+            if (TSK.SelectedValue == null) return;
             TOSK.Text = TSK.SelectedValue.ToString().Substring(0,2).Trim();
             Menable();
             KOD.Focus();
@@ -85,7 +86,6 @@ namespace RestV25PG
             string id;
             id = Functions.BXSW(B1, "ID");
             if (id.Length == 0) return;
-            KOD.IsEnabled = false;
             ID.Text = id;
             TOSK.Text = TSK.SelectedValue.ToString().Substring(0, 2);
             KOD.Text = Functions.BXSW(B1, "KOD");
@@ -109,6 +109,7 @@ namespace RestV25PG
             }
             else CBVRO.IsChecked = false;
             Menable();
+            KOD.IsEnabled = false;
             NAZOV.Focus();
         }
 
@@ -166,7 +167,7 @@ namespace RestV25PG
             bool ok = false;
             foreach (string s in aVR)
             {
-                if (s.Length > 1)
+                if (s.Trim().Length > 0)
                 {
                     if (Convert.ToDecimal(s.Replace(".", ",")) == di) ok = true;
                 }
@@ -301,6 +302,7 @@ namespace RestV25PG
             PREDAJ.Text = "1";
             DAKO.Text = "1.0";
             CBNADISP.IsChecked = false;
+            CBBZ.IsChecked = false;
             CBVRO.IsChecked = false;
             BARCODE.Text = "";
             KOD.IsEnabled = false;
@@ -435,6 +437,7 @@ namespace RestV25PG
                     }
                     i++;
                 }
+                if (i >= B1.Items.Count) return;
                 it = B1.Items[i];
                 B1.SelectedItem = it;
                 B1.ScrollIntoView(it);

@@ -94,6 +94,10 @@ namespace RestV25PG
         {
             // The group code is the first two characters of the combo text, which NacitajTSK
             // builds as KOD + " " + NAZOV.
+            if (TSK.SelectedValue == null)
+            {
+                return;
+            }
             TOSK.Text = TSK.SelectedValue.ToString().Substring(0,2).Trim();
             Menable();
             KOD.Focus();
@@ -107,7 +111,6 @@ namespace RestV25PG
                 return;
             }
 
-            KOD.IsEnabled = false;
             ID.Text = sID;
             TOSK.Text = TSK.SelectedValue.ToString().Substring(0, 2);
             KOD.Text = Functions.BXSW(B1, "KOD");
@@ -144,6 +147,7 @@ namespace RestV25PG
                 CBVRO.IsChecked = false;
             }
             Menable();
+            KOD.IsEnabled = false;
             NAZOV.Focus();
         }
 
@@ -216,9 +220,8 @@ namespace RestV25PG
             // from the ini file at load time.
             foreach (String sI in  aVR)
             {
-                // Skips empty entries, which the ";;;;;;" default produces, and any
-                // single-character entry, so a one-digit rate such as "5" is never matched here.
-                if (sI.Length > 1)
+                // Skips empty entries, which the ";;;;;;" default produces.
+                if (sI.Trim().Length > 0)
                 {
                     if (Convert.ToDecimal(sI.Replace(".", ",")) == nDAI) {
                         bVALID = true;
@@ -402,6 +405,7 @@ namespace RestV25PG
             // "1.0" is the default multiplier, which converts to a 0 percent rate.
             DAKO.Text = "1.0";
             CBNADISP.IsChecked = false;
+            CBBZ.IsChecked = false;
             CBVRO.IsChecked = false;
             BARCODE.Text = "";
 
@@ -581,6 +585,10 @@ namespace RestV25PG
                     }
                     nR++;
                 }
+                if (nR >= B1.Items.Count)
+                {
+                    return;
+                }
 
                 Object selectedItem = B1.Items[nR];
                 B1.SelectedItem = selectedItem;
@@ -696,9 +704,12 @@ namespace RestV25PG
 
                 foreach (String sIT in aVR)
                 {
-                    // Every ini entry is added, empty ones included; an empty rate string would
-                    // fail the decimal parse in PBKD_Click.
-                    oT.Add(new EFoxSW.EFoxVatRates("", "", sIT));
+                    // Empty ini entries are skipped; an empty rate string would fail the decimal
+                    // parse in PBKD_Click.
+                    if (sIT.Trim().Length > 0)
+                    {
+                        oT.Add(new EFoxSW.EFoxVatRates("", "", sIT));
+                    }
                 }
 
             }
