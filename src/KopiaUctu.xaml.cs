@@ -70,11 +70,11 @@ namespace RestV25PG
             string txtPol = "";
             foreach (DataRow row in oDt.Rows)
             {
-                // The VAT class carries over from the previous line when DAKO matches neither
-                // rate, and it starts as C. A line with an unknown rate after a 20% line is
-                // therefore counted as A.
-                if (row["DAKO"].ToString() == "10" || row["DAKO"].ToString() == "1,1") { tpDPH = "B"; }
-                if (row["DAKO"].ToString() == "20" || row["DAKO"].ToString() == "1,2") { tpDPH = "A"; }
+                // Each line starts as class C and is A or B only when its own DAKO is a 20% or
+                // 10% rate (DAKO is numeric, so 20,00 and 1,20 are compared as numbers).
+                tpDPH = "C";
+                if (Convert.ToDecimal(row["DAKO"]) == 10 || Convert.ToDecimal(row["DAKO"]) == 1.1m) { tpDPH = "B"; }
+                if (Convert.ToDecimal(row["DAKO"]) == 20 || Convert.ToDecimal(row["DAKO"]) == 1.2m) { tpDPH = "A"; }
                 SSuma = (Convert.ToDecimal(row["MNOZ"])) * (Convert.ToDecimal(row["PREDAJ"]));
                 txtPol = row["NAZOV"].ToString().Trim();
                 // Names are cut to 41 characters to fit one receipt line.

@@ -373,7 +373,7 @@ namespace RestV25PG
 				return;
 			}
 
-			if (B21.Items.Count==0) {
+			if (B2.Items.Count==0) {
 				MessageBox.Show("Ziadne polozky na stornovanie.");
 				return;
 			}
@@ -407,8 +407,8 @@ namespace RestV25PG
 
 
 			// Reversal goes through the fiscal device as a REFUND of the receipt named in CUID,
-			// built from the items shown in B2. Those are the ZUCT rows, while the empty-items
-			// check above looks at B21 (ZOPR).
+			// built from the items shown in B2. Those are the ZUCT rows, which the empty-items
+			// check above looks at.
 			Functions.gSaleOK=eFoxM.PrintReceipt(tabA, "H", "REFUND", CUID.Text.Trim());
 
 			EFoxNetLRInfo oLR=Functions.ElcomRLI2MRLI(eFoxM.LastRecInfo, eFoxM.TCID, eFoxM.LastSum);
@@ -422,6 +422,7 @@ namespace RestV25PG
 				Functions.UlozUcetPGStorno(tabA, "STO", decimal.Zero, "H", oLR);
 			} else {
 				MessageBox.Show("Chyba pri tlaci uctu.");
+				return;
 			}
 
 
@@ -528,6 +529,11 @@ namespace RestV25PG
 			}
 
 			Functions.gStol=Functions.BXSW(B1, "STOL");
+
+			if (B2.ItemsSource==null) {
+				MessageBox.Show("Ziadne polozky na tlac.");
+				return;
+			}
 
 		    tab=((DataView)B2.ItemsSource).ToTable();
 
@@ -785,11 +791,11 @@ namespace RestV25PG
 
 			Functions.oPG.MSQ("INSERT INTO STORNO ("+cField+") "+cSQL);
 
-			Functions.oPG.MSQ("UPDATE STORNOITEMS SET DATUM="+cDatum+", CAS="+cCas+", FISDOK='"+cFIsDok+"',FISUID='"+cFisUid+"',SPUHR='S',MNOZ=MNOZ*(-1),  IDTRANSAC='"+cIDT+"', DOKLAD="+cKODOKL+", DATUCT="+cDatum+", CASUCT="+cCas);
+			Functions.oPG.MSQ("UPDATE STORNO SET DATUM="+cDatum+", CAS="+cCas+", FISDOK='"+cFIsDok+"',FISUID='"+cFisUid+"',SPUHR='S',MNOZ=MNOZ*(-1),  IDTRANSAC='"+cIDT+"', DOKLAD="+cKODOKL+", DATUCT="+cDatum+", CASUCT="+cCas);
 
-			Functions.oPG.MSQ("INSERT INTO ZOPR"+cR+" ("+cPFields+") SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DAKO,FISDOK,FISUID,SPUHR,DOKLAD,IDTRANSAC,DATUCT,CASUCT  FROM STORNOITEMS");
+			Functions.oPG.MSQ("INSERT INTO ZOPR"+cR+" ("+cPFields+") SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DAKO,FISDOK,FISUID,SPUHR,DOKLAD,IDTRANSAC,DATUCT,CASUCT  FROM STORNO");
 
-			Functions.oPG.MSQ("INSERT INTO ZUCT"+cR+" ("+cPFields+") SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DAKO,FISDOK,FISUID,SPUHR,DOKLAD,IDTRANSAC,DATUCT,CASUCT FROM STORNOITEMS");
+			Functions.oPG.MSQ("INSERT INTO ZUCT"+cR+" ("+cPFields+") SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,DAKO,FISDOK,FISUID,SPUHR,DOKLAD,IDTRANSAC,DATUCT,CASUCT FROM STORNO");
 
 
 			NacitajU();
@@ -811,6 +817,11 @@ namespace RestV25PG
 			string cStol;
 			string cStolNaz;
 			DataTable tab;
+
+			if (B1.SelectedIndex<0 || B21.Items.Count==0) {
+				MessageBox.Show("Ziadne polozky na presun.");
+				return;
+			}
 
 			cStolNaz=Functions.GetNazST(Functions.BXSW(B1, "STOL"));
 

@@ -20,8 +20,8 @@ namespace RestV25PG
 
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
-            // The year picks the yearly table, for example 2024 gives UCTY2024; the bill and item
-            // queries reuse this value, so OK must be pressed before Zobraz.
+            // The year picks the yearly table, for example 2024 gives UCTY2024; Zobraz takes it
+            // again from the date it shows, and the item query reuses it.
             CROK = (D1.SelectedDate.Value.Year).ToString();
             DataTable DT;
             String DS = Functions.DTOCW(D1.SelectedDate.Value);
@@ -55,6 +55,9 @@ namespace RestV25PG
 
         private void PBOK1_Click(object sender, RoutedEventArgs e)
         {
+            if (CBCAS.SelectedValue == null)
+                return;
+            CROK = (D1.SelectedDate.Value.Year).ToString();
             String DS = Functions.DTOCW(D1.SelectedDate.Value);
             // Single quotes are doubled so a name containing one stays inside the SQL string
             // literal.

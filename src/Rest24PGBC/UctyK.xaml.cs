@@ -213,6 +213,7 @@ namespace Rest24PGBC
     private void PBFI_Click(object sender, RoutedEventArgs e)
     {
       DataTable  xSelDt;
+      if (CBVK.SelectedValue == null) return;
       string     xPOZ = CBVK.SelectedValue.ToString();
 
       // "00" shows the full list again.
