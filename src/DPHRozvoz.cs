@@ -48,9 +48,9 @@ namespace RestV25PG
       string cNazTab;
       cNazTab = "";
       string cUctRozvoz;
-      // Reduced rates stored as 1.x are compared against "1." plus the delivery rate. For example,
-      // a rate of 10 gives a threshold of 1.10.
-      cUctRozvoz = "1." + DPHR.Content.ToString();
+      // Reduced rates stored as 1.x are compared against "1." plus the delivery rate in two digits.
+      // For example, a rate of 10 gives a threshold of 1.10, and a rate of 5 gives 1.05.
+      cUctRozvoz = "1." + DPHR.Content.ToString().PadLeft(2, '0');
 
       if (STOL.Text.Trim() == "PP")
       {
@@ -70,8 +70,8 @@ namespace RestV25PG
       { 
         System.Data.DataTable STb = Functions.oPG.MSD("SELECT UZAVER FROM " + cNazTab);
         // Only the first row's UZAVER is checked, as a marker that the switch was already done.
-        // This fails on an empty table.
-        if (STb.Rows[0]["UZAVER"].ToString() != string.Empty)
+        // An empty table has no marker and nothing to switch.
+        if (STb.Rows.Count > 0 && STb.Rows[0]["UZAVER"].ToString() != string.Empty)
         {
           MessageBox.Show("Zmena DPH uz bola realizovana.");
           Close();
@@ -95,7 +95,8 @@ namespace RestV25PG
         bool lZmen = false;
         foreach (DataRow SRow in TBLX.Rows)
         {
-          nDPHOZ = Convert.ToDecimal(SRow["uzaver"].ToString().Replace(".",","));
+          // A split bill has no copy in UZAVER, so its current DAKO is compared instead.
+          nDPHOZ = Convert.ToDecimal(SRow[Functions.gDelenyUcet == "A" ? "dako" : "uzaver"].ToString().Replace(".",","));
           lZmen = false;
           // Values between 1 and 2 use the 1.x encoding. Other values are compared directly with
           // gDPHROZ, and only rates lower than the target are raised.
@@ -123,15 +124,15 @@ namespace RestV25PG
       if (RB3.IsChecked == true)
       { 
         System.Data.DataTable STb = Functions.oPG.MSD("SELECT UZAVER FROM " + cNazTab);
-        if (STb.Rows[0]["UZAVER"].ToString() == string.Empty)
+        if (STb.Rows.Count == 0 || STb.Rows[0]["UZAVER"].ToString() == string.Empty)
         {
           MessageBox.Show("Zmena DPH nebola realizovana.");
           Close();
           return;
         }
-        // Rows with DAKO of 1 or less keep their current value. UZAVER is then cleared so the
-        // change can be applied again.
-        Functions.oPG.MSQ("update " + cNazTab + " set DAKO= cast(UZAVER as Real) WHERE DAKO>1");
+        // Rows with DAKO of 1 or less, and rows added after the switch (no UZAVER), keep their
+        // current value. UZAVER is then cleared so the change can be applied again.
+        Functions.oPG.MSQ("update " + cNazTab + " set DAKO= cast(UZAVER as Real) WHERE DAKO>1 AND UZAVER<>''");
         Functions.oPG.MSQ("update " + cNazTab + " set UZAVER=''");
       }    
 

@@ -25,7 +25,7 @@ namespace RestV25PG
 			MT.Text = Functions.gMessage;
 			MT.Focus();
 			Functions.gMessage = "";
-			bForeColor = MT.Background;
+			bForeColor = MT.Foreground;
 		}
 
 		private void KLOK_Click(object sender, RoutedEventArgs e)
@@ -61,7 +61,7 @@ namespace RestV25PG
 			}
 			if (sNR == "BackSpace")
 			{
-				if (MT.Text.Trim() == string.Empty) { return; }
+				if (MT.Text == string.Empty) { return; }
 				// An empty string tells InsertText to delete one character.
 				sNR = "";
 			}

@@ -84,10 +84,9 @@ namespace RestV25PG
         nSuma = 0;
         try
         {
-          // Points are turned into commas before conversion, which assumes the current culture
-          // uses a comma as the decimal separator. The amount printed comes from the constructor's
-          // value, not from the edited SUMA box.
-          nSuma = Convert.ToDecimal(CSUMA.Trim().Replace(".", ","));
+          // CSUMA was formatted in the current culture, so it is read back in the same culture.
+          // The amount printed comes from the constructor's value, not from the edited SUMA box.
+          nSuma = Convert.ToDecimal(CSUMA.Trim());
         }
         catch (Exception ex)
         {

@@ -34,13 +34,15 @@ namespace RestV25PG
 
         private void PBPL_Click(object sender, RoutedEventArgs e)
         {
-            decimal nMnoz = Convert.ToDecimal(MNOZ.Text.Replace(".", ","));
+            decimal nMnoz;
+            decimal.TryParse(MNOZ.Text.Replace(".", ","), out nMnoz);
             if (nMnoz < nMnozMax) MNOZ.Text = (nMnoz + 1M).ToString().Replace(",", ".");
         }
 
         private void PBMI_Click(object sender, RoutedEventArgs e)
         {
-            decimal nMnoz = Convert.ToDecimal(MNOZ.Text.Replace(".", ","));
+            decimal nMnoz;
+            decimal.TryParse(MNOZ.Text.Replace(".", ","), out nMnoz);
             if (nMnoz > 1M) MNOZ.Text = (nMnoz - 1).ToString().Replace(",", ".");
         }
 

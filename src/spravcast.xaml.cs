@@ -92,7 +92,7 @@ namespace RestV25PG
             {
                 decimal nSpolu = 0;
                 var cST = Functions.GetNazST(cStol);
-                DataTable tTable = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) From " + cST);
+                DataTable tTable = Functions.oPG.MSD("SELECT COALESCE(SUM(MNOZ*PREDAJ),0) From " + cST);
                 try
                 {
                     nSpolu = Convert.ToDecimal(tTable.Rows[0][0]);
@@ -100,10 +100,10 @@ namespace RestV25PG
                 catch
                 {
                     MessageBox.Show("Nepodarilo sa upravit sumu v zozname stolov.");
+                    return;
                 }
 
-                if (nSpolu != 0)
-                    Functions.oPG.MSQ("UPDATE ZOZGS SET SUMA=" + nSpolu.ToString("F2").Replace(",", ".") + " WHERE " + cWhere);
+                Functions.oPG.MSQ("UPDATE ZOZGS SET SUMA=" + nSpolu.ToString("F2").Replace(",", ".") + " WHERE " + cWhere);
             }
         }
 

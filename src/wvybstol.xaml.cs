@@ -94,7 +94,7 @@ namespace RestV25PG
 
             Title = "";
 
-			if (globObjSp.Rows.Count == 0)
+			if (globObjSp == null || globObjSp.Rows.Count == 0)
 			{
 				MessageBox.Show("V databaze nie je tabulka s udajmi o stoloch.");
 			}
@@ -300,6 +300,8 @@ namespace RestV25PG
 						else
 						{
 							c.Background = Brushes.White;
+							c.Foreground = Brushes.Black;
+							c.Content   = c.Name.ToString().Trim();
 						}
 					}
 					catch
