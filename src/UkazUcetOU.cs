@@ -109,19 +109,20 @@ namespace RestV25PG
     private void PBHT_Click(object sender, RoutedEventArgs e)
     {
       // All buttons are disabled before printing so a second click cannot print the receipt twice.
-      // On printer failure only PBEX is re-enabled, so the user can only close the window.
+      // When the print itself fails only PBEX is re-enabled, so the user can only close the window.
       MDisable();
       System.Data.DataTable SqTable = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,STOL FROM PUCET" + Functions.gnKlient.ToString().Trim());
 
       Functions.gSaleOK = false;
       EFoxSW.EFoxMain EFox = new EFoxSW.EFoxMain();
       EFox.ConnectFP();
-      // A printer state other than 1 blocks printing. The connection is still released before
-      // leaving.
+      // A printer state other than 1 blocks printing. The connection is still released and the
+      // buttons are enabled again before leaving.
       if (EFox.GetFPStateNum() != 1)
       {
         MessageBox.Show("Súčasný stav EFox-u neumožnuje tlač dokladu.");
         EFox.EFoxDisconnect();
+        MEnable();
       }
       else
       {
@@ -158,12 +159,12 @@ namespace RestV25PG
       System.Data.DataTable SqTable = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,STOL FROM PUCET" + Functions.gnKlient.ToString().Trim());
 
       Functions.gSaleOK = false;
-      // The buttons are already disabled, so declining this confirmation leaves them disabled
-      // until the window is reopened.
+      // The buttons are already disabled, so declining this confirmation enables them again.
       if (Functions.gConfirmCredit == "A")
       {
         if (Functions.TextBoxAN("Kredit..", "Skutočne chcete zvoliť platbu kartou?") != "Ano")
         {
+          MEnable();
           return;
         }
       }
@@ -173,6 +174,7 @@ namespace RestV25PG
       {
         MessageBox.Show("Súčasný stav EFox-u neumožnuje tlač dokladu.");
         EFox.EFoxDisconnect();
+        MEnable();
       }
       else
       {

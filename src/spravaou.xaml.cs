@@ -121,6 +121,8 @@ namespace RestV25PG
             {
                 lcID = oRw["ID"].ToString();
                 lcNazTab = oRw["NAZTAB"].ToString().Trim();
+                if (lcNazTab.Length == 0)
+                { continue; }
                 lcStlp = lcNazTab.Substring(0, 1).ToLower();
                 lcNazTab = lcStlp + lcNazTab.Substring(1);
                 lcSql = "select sum(mnoz*predaj) from " + lcNazTab;
@@ -282,11 +284,11 @@ namespace RestV25PG
         {
             string lcSql,lcNazov;
             lcSql = "";
-            lcNazov = NAZOU.Content.ToString().Trim();
+            lcNazov = Convert.ToString(NAZOU.Content).Trim();
             lcSql = "DELETE FROM " + lcNazov + " WHERE "
             + "DATUM IS NULL OR CAS IS NULL OR NAZOV IS NULL OR MNOZ IS NULL "
           + " OR  PREDAJ IS NULL  OR TOSK IS NULL OR KOD IS NULL ";
-            if (lcSql == string.Empty)
+            if (lcNazov == string.Empty)
             { return; }
             if (Functions.TextBoxAN("Oprava...", "Z osobneho účtu budú vymazané všetky neúplné záznamy. Pokračovať?") == "Ano")
             {
@@ -332,7 +334,7 @@ namespace RestV25PG
             oDT = Functions.oPG.MSD(lcSql);
             try
             {
-                nSucet = Convert.ToDecimal(oDT.Rows[0][0]);
+                nSucet = oDT.Rows[0][0] == DBNull.Value ? 0.00m : Convert.ToDecimal(oDT.Rows[0][0]);
             }
             catch { nSucet = -1.00m; }
             if(nSucet>nMinus)

@@ -101,7 +101,8 @@ namespace RestV25PG
 
             this.pZlava = 0;
             rr = Functions.oIni.GetString("MAIN", "ZLAVY", "");
-            if (rr == "A")
+            // Bistro bills have no table whose prices a discount could change, so they get none.
+            if (rr == "A" && Functions.gMessage != "BI")
             {
                 // The discount list runs in steps of 5 from 0 up to MAXZLAVA. With the default 20
                 // that gives 0,5,10,15,20. A MAXZLAVA that is not a multiple of 5 is never offered
@@ -277,11 +278,12 @@ namespace RestV25PG
             o1 = new EFoxMain();
             o1.ConnectFP();
             // State 1 is the only state in which a receipt is printed. In any other state the
-            // buttons stay disabled and no window is closed.
+            // buttons are enabled again and no window is closed.
             if (o1.GetFPStateNum() != 1)
             {
                 MessageBox.Show("Súčasný stav EFox-u neumožnuje tlač dokladu.");
                 o1.EFoxDisconnect();
+                MEnable();
             }
             else
             {
@@ -352,6 +354,7 @@ namespace RestV25PG
             {
                 MessageBox.Show("Súčasný stav EFox-u neumožnuje tlač dokladu.");
                 o1.EFoxDisconnect();
+                MEnable();
             }
             else
             {
@@ -414,6 +417,7 @@ namespace RestV25PG
             {
                 MessageBox.Show("Súčasný stav EFox-u neumožnuje tlač dokladu.");
                 o1.EFoxDisconnect();
+                MEnable();
             }
             else
             {
@@ -491,8 +495,8 @@ namespace RestV25PG
 
         private void MEnable()
         {
-            // This only turns buttons on. The hiding done in Window_Loaded still has to run after
-            // it for rules that are turned off.
+            // This turns buttons on, except those the loading rules at its end keep off. The hiding
+            // done in Window_Loaded still has to run after it for rules that are turned off.
             string rr = Functions.oIni.GetString("MAIN", "OSOBUCTY", "");
             if (rr == "A")
             {
@@ -535,11 +539,27 @@ namespace RestV25PG
                 this.PBQR.Visibility = System.Windows.Visibility.Visible;
             }
 
-            // PBNA is enabled again only for PP bills, although Window_Loaded hides it for PP.
-            if (Functions.gMessage == "PP")
+            // PBNA is enabled again except for PP bills, for which Window_Loaded hides it.
+            if (Functions.gMessage != "PP")
             {
                 this.PBNA.IsEnabled = true;
                 this.PBNA.Visibility = System.Windows.Visibility.Visible;
+            }
+
+            // The buttons that Window_Loaded disables without the fiscal printer, on an OU bill or
+            // after a failed DaKo check stay disabled.
+            if (!Functions.gEkasaON || Functions.gMessage == "OU" || !this.lDakoOK)
+            {
+                PBHT.IsEnabled = false;
+                PBKA.IsEnabled = false;
+            }
+            if (!Functions.gEkasaON)
+            {
+                PBSE.IsEnabled = false;
+            }
+            if (Functions.gMessage == "OU")
+            {
+                PBOS.IsEnabled = false;
             }
 
             this.PBEX.IsEnabled = true;
@@ -635,11 +655,12 @@ namespace RestV25PG
             // The discount is written to the table's own item table, not to PUCET. PripravUcet
             // then rebuilds the bill from it.
             string cNazTable = Functions.GetNazST(this.STOL.Content.ToString().Trim());
-            DataTable dt = Functions.oPG.MSD("select id,predaj from " + cNazTable);
+            DataTable dt = Functions.oPG.MSD("select id,predaj,ppredaj,mnoz from " + cNazTable);
             // A discount of 0 applies nothing, so it cannot restore earlier prices.
             Int32 nPerc = Convert.ToInt32(this.ZLAVA.Text);
             decimal pr = 0;
             decimal mPrice = 0;
+            decimal nPred = 0;
             if (nPerc == 0)
             {
                 this.pZlava = 0;
@@ -652,16 +673,23 @@ namespace RestV25PG
             foreach(DataRow row in dt.Rows)
             {
                 pr = Convert.ToDecimal(row["predaj"]);
+                // A line already discounted keeps its price before the discount in ppredaj, and a
+                // new discount starts from that price, not from the discounted one.
+                if (Convert.ToDecimal(row["ppredaj"]) != 0)
+                {
+                    pr = Convert.ToDecimal(row["ppredaj"]);
+                }
+                nPred = nPred + Convert.ToDecimal(row["mnoz"]) * pr;
                 // Worked example: a price of 12.40 with 10% gives a reduction of 1.24, so the new
-                // price is EkasaRound(11.16). The price before the discount is stored with one
-                // decimal place.
+                // price is EkasaRound(11.16). The price before the discount is stored with two
+                // decimal places.
                 decimal proc = pr / 100 * nPerc;
                 mPrice = Functions.EkasaRound(pr - proc);
                 Functions.oPG.MSQ("update " + cNazTable + " set predaj=" + mPrice.ToString("F2").Replace(",", ".") 
-                    + ", ppredaj=" + pr.ToString("F1").Replace(",", ".") + ",zlava=" + nPerc.ToString() + " where id=" + row["id"].ToString());
+                    + ", ppredaj=" + pr.ToString("F2").Replace(",", ".") + ",zlava=" + nPerc.ToString() + " where id=" + row["id"].ToString());
             }
-            // The total before the discount is taken from CSUMA before NacitajPUCET refreshes it.
-            this.PREDZLAVOU.Text = this.CSUMA.Content.ToString().Trim();
+            // The total before the discount is summed from the prices before any discount.
+            this.PREDZLAVOU.Text = nPred.ToString("N2");
             // The bill is rebuilt after the updates, so the new total reflects the discounted
             // prices.
             Functions.PripravUcet(cNazTable);
