@@ -4807,7 +4807,7 @@ namespace RestV25PG
             int nI;
             nI = 0;
             for (nI = 0; (nI <= (oCB.Items.Count - 1)); nI++) {
-                if ((oCB.Items[nI].ToString().Substring(0, 2) == cItem)) {
+                if ((oCB.Items[nI].ToString().Substring(0, 2).Trim() == cItem.Trim())) {
                     oCB.SelectedIndex = nI;
                     break;
                 }
