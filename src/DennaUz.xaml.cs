@@ -28,7 +28,7 @@ namespace RestV25PG
         }
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
-            if (!Functions.oPG.IsTable("UCTY"+Functions.gRok) || !Functions.oPG.IsTable("ZOPR"+Functions.gRok)) { return; }
+            if (DAT.SelectedDate == null || !Functions.oPG.IsTable("UCTY"+Functions.gRok) || !Functions.oPG.IsTable("ZOPR"+Functions.gRok)) { return; }
             SelectData();
             // Only bills whose line total differs are listed. Answering "Ano" copies the line
             // total into SUCTY only; UCTY itself stays unchanged.
@@ -61,9 +61,9 @@ namespace RestV25PG
             string DET1 = Functions.DTOCW(DET);
             string DAT11 = Functions.DTOCW(DAT1);
             // A business day runs from 06:00 on the chosen date to 06:00 the next day, so bills
-            // after midnight count toward the day before. A bill at exactly 06:00:00 matches
-            // neither branch.
-            string WHERE = " ( DATUM='" + DET1 + "' AND CAS>'06:00:00' ) OR ( DATUM='" + DAT11 + "' AND CAS<'06:00:00' ) ";
+            // after midnight count toward the day before. A bill at exactly 06:00:00 starts the
+            // new day.
+            string WHERE = " ( DATUM='" + DET1 + "' AND CAS>='06:00:00' ) OR ( DATUM='" + DAT11 + "' AND CAS<'06:00:00' ) ";
             // SUMAX and ROZDIEL start as copies of SUMA only to create the columns; SelectData
             // then overwrites them with the line total and the difference.
             string FIELDS = "ID,SUMA,SUMA AS SUMAX,SUMA AS ROZDIEL,SPUHR,POZ,IDTRANSAC,FISDOK";
@@ -107,10 +107,10 @@ namespace RestV25PG
                 // Example: bill SUMA 12.50 and order lines summing to 12.00 give ROZDIEL 0.50. A
                 // bill with no matching lines gets ROZDIEL equal to its whole SUMA.
                 ROZDIEL = Convert.ToDecimal(row["SUMA"]) - SUMA;
-                // The update keys on IDTRANSAC, so every SUCTY row sharing that id receives this
-                // row's values.
+                // The update keys on the bill's own ID, so bills sharing a transaction id keep
+                // their own values.
                 Functions.oPG.MSQ("UPDATE SUCTY SET SUMAX=" + SUMA.ToString("F2").Replace(",", ".") + ",ROZDIEL=" + ROZDIEL.ToString("F2").Replace(",", ".") +
-                                      " WHERE IDTRANSAC='" + ITRAN + "'");
+                                      " WHERE ID=" + row["ID"].ToString().Trim());
                 PB1.Value = PB1.Value + 1;
                 Functions.DoEvents();
             }
@@ -188,6 +188,7 @@ namespace RestV25PG
             // both are short, nothing is printed.
             if (cPrinter.Length < 4) { cPrinter = csPrinter; }
             if (cPrinter.Trim().Length < 4) { MessageBox.Show("Nie je nastavena tlac"); return; }
+            if (DAT.SelectedDate == null) { return; }
 
 
             cVystup = cVystup + "Denny prehlad" + cPC + cPC + "Za den:    " + Functions.DTOCW(DAT.SelectedDate.Value) +
@@ -225,7 +226,7 @@ namespace RestV25PG
             DateTime DAT1 = DET.AddDays(1D);
             string DET1 = Functions.DTOCW(DET);
             string DAT11 = Functions.DTOCW(DAT1);
-            string WHERE = " ( DATUM='" + DET1 + "' AND CAS>'06:00:00' ) OR ( DATUM='" + DAT11 + "' AND CAS<'06:00:00' ) ";
+            string WHERE = " ( DATUM='" + DET1 + "' AND CAS>='06:00:00' ) OR ( DATUM='" + DAT11 + "' AND CAS<'06:00:00' ) ";
             string FIELDS = "ID,DATUM,CAS,SUMA,STOL,SPUHR,IDTRANSAC";
             string SQLSTR = "";
             if (Functions.oPG.IsTable("TMPUCTY")) { Functions.oPG.MSQ("DROP TABLE TMPUCTY"); }

@@ -64,7 +64,7 @@ namespace RestV25PG
 
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
-            if (D1.SelectedDate > D2.SelectedDate)
+            if (D1.SelectedDate == null || D2.SelectedDate == null || D1.SelectedDate > D2.SelectedDate)
             {
                 MessageBox.Show("Zle zadaný dátum.");
             }
@@ -128,7 +128,7 @@ namespace RestV25PG
                     }
                     if (Functions.gRawPrinter == "A")
                     {
-                        File.Copy(Functions.gWD + "DENNAUZ.TXT", xPCTisk);
+                        File.Copy(Functions.gWD + "PRHLPLU.TXT", xPCTisk);
                     }
                     else
                     {
@@ -170,8 +170,8 @@ namespace RestV25PG
             xTD2 = Functions.DTOCW(D2.SelectedDate.Value);
             xDOD = DateTime.Today;
             xDODC = "";
-            // The table suffix is the year of the start date only, so a range that crosses New
-            // Year reads only the first year's table.
+            // The table suffix is the year of the start date. A range whose last business day
+            // ends in a later year also reads that year's table, below.
             xR2D = D1.SelectedDate.Value.Year.ToString().Trim();
             xZoznPole = "DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,OSUCET";
             xVTSK = Functions.oIni.GetString("PLU", "VYBTSK", "");
@@ -182,19 +182,18 @@ namespace RestV25PG
             switch ((int)xPD)
             {
                 case 0:
-                    // A single day is taken after 06:00 on that date plus before 06:00 on the next
-                    // date. A sale at exactly 06:00:00 matches neither side because both
-                    // comparisons are strict.
+                    // A single day is taken from 06:00 on that date plus before 06:00 on the next
+                    // date. A sale at exactly 06:00:00 starts the business day.
                     xVeta = "SELECT " + xZoznPole + " FROM ZOPR" + xR2D +
-                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>'06:00:00' ) " +
+                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>='06:00:00' ) " +
                             "  OR ( DATUCT='" + xDODC + "' AND CASUCT<'06:00:00') ";
                     break;
                 case 1:
-                    // A two-day range takes the start day after 06:00, the whole end date, and the
-                    // next date before 06:00. For example, 1st to 2nd covers 1st after 06:00, all
+                    // A two-day range takes the start day from 06:00, the whole end date, and the
+                    // next date before 06:00. For example, 1st to 2nd covers 1st from 06:00, all
                     // of the 2nd, and the 3rd before 06:00.
                     xVeta = "SELECT " + xZoznPole + " FROM ZOPR" + xR2D +
-                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>'06:00:00' ) " +
+                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>='06:00:00' ) " +
                             "  OR ( DATUCT='" + xDODC + "' AND CASUCT<'06:00:00') " +
                             " OR ( DATUCT='" + xTD2 + "' ) ";
                     break;
@@ -202,10 +201,19 @@ namespace RestV25PG
                     // For three or more days, every date strictly between the start date and the
                     // day after the end is taken whole, and the two edges are cut at 06:00.
                     xVeta = "SELECT " + xZoznPole + " FROM ZOPR" + xR2D +
-                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>'06:00:00' ) " +
+                            " WHERE ( DATUCT='" + xTD1 + "' AND CASUCT>='06:00:00' ) " +
                             " OR ( DATUCT='" + xDODC + "' AND CASUCT<'06:00:00') " +
                             " OR ( DATUCT>'" + xTD1 + "' AND DATUCT<'" + xDODC + "' ) ";
                     break;
+            }
+            // Each later year up to the day after the end adds its own table, when it exists.
+            string xVeta1 = xVeta;
+            for (int xRok = D1.SelectedDate.Value.Year + 1; xRok <= xDOD.Year; xRok++)
+            {
+                if (Functions.oPG.IsTable("ZOPR" + xRok.ToString()))
+                {
+                    xVeta = xVeta + " UNION ALL " + xVeta1.Replace("ZOPR" + xR2D, "ZOPR" + xRok.ToString());
+                }
             }
             // With staff accounts on and their table present, sales and staff-account rows are
             // merged into one scratch table so that one ordered read returns both.
@@ -221,11 +229,14 @@ namespace RestV25PG
                 Functions.oPG.ZalTab(xST, Functions.StructPredaj(), true);
                 string xVetaP = "INSERT INTO " + xST + " (" + xZoznPole + ") " + xVeta;
                 Functions.oPG.MSQ(xVetaP);
-                // The staff-account query is the sales query with only the table prefix swapped.
-                // It depends on both tables having the same columns and the same year suffix.
-                string xVetaU = xVeta.Replace("ZOPR", "ZOOU");
-                xVetaP = "INSERT INTO " + xST + " (" + xZoznPole + ") " + xVetaU;
-                Functions.oPG.MSQ(xVetaP);
+                // The staff-account query is the sales query with only the table prefix swapped,
+                // run once for each year's table. It depends on both tables having the same columns.
+                for (int xRok = D1.SelectedDate.Value.Year; xRok <= xDOD.Year; xRok++)
+                {
+                    string xVetaU = xVeta1.Replace("ZOPR" + xR2D, "ZOOU" + xRok.ToString());
+                    xVetaP = "INSERT INTO " + xST + " (" + xZoznPole + ") " + xVetaU;
+                    Functions.oPG.MSQ(xVetaP);
+                }
                 // SumPLU groups adjacent rows, so this ordering by TOSK then KOD is required.
                 // Without it the same item would come out as several lines.
                 oVyb = Functions.oPG.MSD("SELECT " + xZoznPole + " FROM " + xST + " ORDER BY TOSK,KOD,DATUCT,CASUCT");
@@ -239,7 +250,7 @@ namespace RestV25PG
             reg.ShowDialog();
             // SumPLU reads row 0 unguarded, so it must only be called when at least one row came
             // back.
-            if (oVyb.Rows.Count > 0)
+            if (oVyb != null && oVyb.Rows.Count > 0)
             {
                 oPol = SumPLU(oVyb);
                 DoTXT(oPol, xVTSK);
@@ -321,10 +332,9 @@ namespace RestV25PG
                         }
                         if (xTmpP > 0)
                         {
-                            // The discount per row is list price minus sold price, taken once per
-                            // row and not multiplied by quantity. For example, list 5.00 and sold
-                            // 4.50 adds 0.50 whatever MNOZ is.
-                            xPrRab = Convert.ToDecimal(xR["PPREDAJ"]) - Convert.ToDecimal(xR["PREDAJ"]);
+                            // The discount per row is list price minus sold price, times the
+                            // quantity. For example, list 5.00 and sold 4.50 adds 1.00 for MNOZ 2.
+                            xPrRab = (Convert.ToDecimal(xR["PPREDAJ"]) - Convert.ToDecimal(xR["PREDAJ"])) * Convert.ToDecimal(xR["MNOZ"]);
                             xZL = xZL + xPrRab;
                         }
                     }
@@ -364,7 +374,7 @@ namespace RestV25PG
                         xZL = 0;
                         if (xTmpP > 0)
                         {
-                            xPrRab = Convert.ToDecimal(xR["PPREDAJ"]) - Convert.ToDecimal(xR["PREDAJ"]);
+                            xPrRab = (Convert.ToDecimal(xR["PPREDAJ"]) - Convert.ToDecimal(xR["PREDAJ"])) * Convert.ToDecimal(xR["MNOZ"]);
                             xZL = xZL + xPrRab;
                             xCC = xTmpP;
                         }
@@ -385,10 +395,8 @@ namespace RestV25PG
             xD["NAZOV"] = xPO;
             xD["MNOZ"] = xMN;
             xD["PREDAJ"] = xCC;
-            // The last group's value is quantity times the displayed unit price, unlike the other
-            // groups which use the per-row sum. The two differ when the list price is set or
-            // prices vary within the group.
-            xD["SPOLU"] = xMN * xCC;
+            // The last group's value is the per-row sum, as for the other groups.
+            xD["SPOLU"] = xe;
             xD["ZLAVA"] = xZL;
             xD["OSUCTY"] = xOsU;
             xDt.Rows.Add(xD);
@@ -451,12 +459,11 @@ namespace RestV25PG
             {
                 xJES = true;
                 // A group filter shorter than 3 characters counts as no filter. Otherwise a row is
-                // kept when its TOSK occurs anywhere in the filter string, which is a substring
-                // match and not a list lookup.
+                // kept when its TOSK is one of the comma-separated codes in the filter string.
                 if (xVTSK.Length > 2)
                 {
                     string xR1 = xR["TOSK"].ToString().Trim();
-                    int pP = xVTSK.IndexOf(xR1);
+                    int pP = ("," + xVTSK).IndexOf("," + xR1 + ",");
                     if (pP > -1)
                     {
                         xJES = true;
@@ -594,25 +601,39 @@ namespace RestV25PG
             {
                 case 0:
                     xVeta = "SELECT " + xZoznPole + " FROM ZOBJ" + xR2D +
-                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>'06:00:00' ) " +
+                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>='06:00:00' ) " +
                             "  OR ( DATUM='" + xDODC + "' AND CAS<'06:00:00') ";
                     break;
                 case 1:
                     xVeta = "SELECT " + xZoznPole + " FROM ZOBJ" + xR2D +
-                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>'06:00:00' ) " +
+                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>='06:00:00' ) " +
                             "  OR ( DATUM='" + xDODC + "' AND CAS<'06:00:00') " +
                             " OR ( DATUM='" + xTD2 + "' ) ";
                     break;
                 default:
                     xVeta = "SELECT " + xZoznPole + " FROM ZOBJ" + xR2D +
-                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>'06:00:00' ) " +
+                            " WHERE ( DATUM='" + xTD1 + "' AND CAS>='06:00:00' ) " +
                             " OR ( DATUM='" + xDODC + "' AND CAS<'06:00:00') " +
                             " OR ( DATUM>'" + xTD1 + "' AND DATUM<'" + xDODC + "' ) ";
                     break;
             }
+            // Each later year up to the day after the end adds its own table, when it exists. The
+            // tables are read as one, so the filter on DATUM and CAS and the order still apply.
+            string xTab = "";
+            for (int xRok = D1.SelectedDate.Value.Year + 1; xRok <= xDOD.Year; xRok++)
+            {
+                if (Functions.oPG.IsTable("ZOBJ" + xRok.ToString()))
+                {
+                    xTab = xTab + " UNION ALL SELECT " + xZoznPole + ",DATUM,CAS FROM ZOBJ" + xRok.ToString();
+                }
+            }
+            if (xTab != "")
+            {
+                xVeta = xVeta.Replace(" FROM ZOBJ" + xR2D + " ", " FROM (SELECT " + xZoznPole + ",DATUM,CAS FROM ZOBJ" + xR2D + xTab + ") ZOBJ ");
+            }
 
             oVyb = Functions.oPG.MSD(xVeta + " ORDER BY TOSK,KOD,DATUCT,CAS");
-            if (oVyb.Rows.Count > 0)
+            if (oVyb != null && oVyb.Rows.Count > 0)
             {
                 oPol = SumPLU(oVyb);
                 DoTXT(oPol, xVTSK);

@@ -71,7 +71,12 @@ namespace RestV25PG
 
             string s = "";
 
-            // SelectedDate.Value throws if either date picker has been cleared.
+            // A cleared date picker has no date to search by.
+            if (DOD.SelectedDate == null || DDO.SelectedDate == null)
+            {
+                MessageBox.Show("Ziadne udaje, alebo chybne zadanie vyhladavania.");
+                return;
+            }
             string xDOD = Functions.DTOCW(DOD.SelectedDate.Value);
             string xDDO = Functions.DTOCW(DDO.SelectedDate.Value);
 
@@ -84,11 +89,16 @@ namespace RestV25PG
 
             // bezDPH and DPH are selected as copies of predaj only to give the cloned table those
             // two columns. The loop overwrites them for rows it keeps. The table name carries the
-            // year of the start date, so a range that crosses a year boundary reads only the first
-            // year's table.
+            // year of the start date; a range that crosses a year boundary then adds the rows of
+            // each later year's table that exists.
             s = "select datuct,spuhr, fisdok,tosk,kod,nazov,mnoz,predaj, predaj as bezDPH, predaj as DPH, dako from zopr" + xRok + " where datuct>='" + xDOD + "' and datuct<='" + xDDO + "' order by id";
             System.IO.File.WriteAllText(Functions.gWD + "__stm.txt", s);
             xTabd = Functions.oPG.MSD(s);
+            for (int xR = DOD.SelectedDate.Value.Year + 1; xTabd != null && xR <= DDO.SelectedDate.Value.Year; xR++)
+            {
+                xT = Functions.oPG.MSD(s.Replace("from zopr" + xRok, "from zopr" + xR.ToString()));
+                if (xT != null) { xTabd.Merge(xT); }
+            }
 
              if( xTabd == null )
              {
@@ -130,11 +140,9 @@ namespace RestV25PG
                                             {
                                                 xRow[i] = xRowd[i];
                                             }
-                                            // At 0 % the net amount is the unit price predaj, not
-                                            // mnoz × predaj as in VypDPH. So for quantities other
-                                            // than 1, the bezDPH column holds a per-unit figure on
-                                            // these rows.
-                                            xRow["bezDPH"] = Convert.ToDecimal(xRowd["predaj"]);
+                                            // At 0 % the net amount is the whole mnoz × predaj,
+                                            // rounded as in VypDPH, and the VAT is 0.
+                                            xRow["bezDPH"] = Math.Round(Convert.ToDecimal(xRowd["mnoz"]) * Convert.ToDecimal(xRowd["predaj"]), 2);
                                             xRow["DPH"] = 0;
                                             xT.Rows.Add(xRow);
                                         }
@@ -205,7 +213,7 @@ namespace RestV25PG
                                             {
                                                 xRow[i] = xRowd[i];
                                             }
-                                            xRow["bezDPH"] = Convert.ToDecimal(xRowd["predaj"]);
+                                            xRow["bezDPH"] = Math.Round(Convert.ToDecimal(xRowd["mnoz"]) * Convert.ToDecimal(xRowd["predaj"]), 2);
                                             xRow["DPH"] = 0;
                                             xT.Rows.Add(xRow);
 
@@ -263,9 +271,8 @@ namespace RestV25PG
                             }
 
                             // Rows with payment code "X" are listed only while the IDOK label
-                            // shows "*". IDOK_MouseDown toggles it. Unlike the H and K branches, a
-                            // 0 % row here is copied without setting bezDPH and DPH, so those keep
-                            // the sale price copied from the query.
+                            // shows "*". IDOK_MouseDown toggles it. A 0 % row here gets bezDPH and
+                            // DPH as in the H and K branches.
                             if (IDOK.Content.ToString() == "*")
                             {
                                 if (xRowd["spuhr"].ToString().Trim() == "X")
@@ -279,6 +286,8 @@ namespace RestV25PG
                                             {
                                                 xRow[i] = xRowd[i];
                                             }
+                                            xRow["bezDPH"] = Math.Round(Convert.ToDecimal(xRowd["mnoz"]) * Convert.ToDecimal(xRowd["predaj"]), 2);
+                                            xRow["DPH"] = 0;
                                             xT.Rows.Add(xRow);
                                         }
 
@@ -430,8 +439,9 @@ namespace RestV25PG
             string xSep = "~";
             string sLine = Environment.NewLine;
             string xTx = "";
-            // Exports exactly what the grid shows, via its DataView. Before any search has run,
-            // ItemsSource is null and this cast fails.
+            // Exports exactly what the grid shows, via its DataView. Before any search has run
+            // there is nothing to export.
+            if (B1.ItemsSource == null) { return; }
             System.Data.DataTable xTabd = ((System.Data.DataView)B1.ItemsSource).ToTable();
             int i = 0;
             int xCols = xTabd.Columns.Count;

@@ -46,7 +46,7 @@ namespace RestV25PG
         /// </summary>
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
-            if (D1.SelectedDate > D2.SelectedDate)
+            if (D1.SelectedDate == null || D2.SelectedDate == null || D1.SelectedDate > D2.SelectedDate)
             {
                 MessageBox.Show("Zle zadaný dátum.");
                 return;
@@ -59,9 +59,13 @@ namespace RestV25PG
             }
             Functions.oPG.ZalTab("INVZOPR", Functions.StructINVZOPR(), true);
             string xPole = "DOKLAD,DATUM,CAS,TOSK,KOD,NAZOV,MNOZ,PREDAJ,STOL,SPUHR,OSUCET,DATUCT,CASUCT";
-            Functions.oPG.MSQ("INSERT INTO INVZOPR (" + xPole + ") SELECT " + xPole + " FROM ZOPR" + D1.SelectedDate.Value.Year.ToString() +
-                " WHERE DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) > @p0 AND DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) < @p1",
-                D1.SelectedDate.Value.Date.AddHours(6), D2.SelectedDate.Value.Date.AddDays(1).AddHours(6));
+            // Each year's table up to the day after the end is read; one that doesn't exist adds nothing.
+            for (int xRok = D1.SelectedDate.Value.Year; xRok <= D2.SelectedDate.Value.AddDays(1).Year; xRok++)
+            {
+                Functions.oPG.MSQ("INSERT INTO INVZOPR (" + xPole + ") SELECT " + xPole + " FROM ZOPR" + xRok.ToString() +
+                    " WHERE DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) >= @p0 AND DATUCT + CAST(NULLIF(TRIM(CASUCT),'') AS time) < @p1",
+                    D1.SelectedDate.Value.Date.AddHours(6), D2.SelectedDate.Value.Date.AddDays(1).AddHours(6));
+            }
             GetPLU();
         }
 
@@ -124,8 +128,8 @@ namespace RestV25PG
                 }
                 else
                 {
-                    // Groups whose TOSK or KOD sort at or below "00" are skipped. The final group
-                    // after the loop is always added, without this check.
+                    // Groups whose TOSK or KOD sort at or below "00" are skipped, the final group
+                    // after the loop too.
                     if (String.Compare(xTS, "00") > 0 &&
                         String.Compare(xIC, "00") > 0)
                     {
@@ -154,22 +158,25 @@ namespace RestV25PG
                 PB1.Value++;
                 Functions.DoEvents();
             }
-            xDr = xDt.NewRow();
-            xDr["TOSK"] = xTS;
-            xDr["KOD"] = xIC;
-            xDr["NAZOV"] = xNA;
-            xDr["PREDAJ"] = xPR;
-            xDr["MNOZ"] = xMN;
-            xDt.Rows.Add(xDr);
+            if (String.Compare(xTS, "00") > 0 &&
+                String.Compare(xIC, "00") > 0)
+            {
+                xDr = xDt.NewRow();
+                xDr["TOSK"] = xTS;
+                xDr["KOD"] = xIC;
+                xDr["NAZOV"] = xNA;
+                xDr["PREDAJ"] = xPR;
+                xDr["MNOZ"] = xMN;
+                xDt.Rows.Add(xDr);
 
-            xTL += xTS + " " + xIC + " " +
-                   (xNA + "                    ").Substring(0, 12) + " " +
-                    xMN.ToString("F1").PadLeft(6) + " " +
-                    xPR.ToString("F2").PadLeft(4) + "  " +
-                    (xMN * xPR).ToString("F2").PadLeft(6) + xE2;
+                xTL += xTS + " " + xIC + " " +
+                       (xNA + "                    ").Substring(0, 12) + " " +
+                       xMN.ToString("F3").PadLeft(6) + " " +
+                       xPR.ToString("F1").PadLeft(5) + "  " +
+                       (xMN * xPR).ToString("F2").PadLeft(4) + xE2;
+            }
 
-            // The total is recomputed from the grid rows, so it includes the final group and
-            // excludes the skipped ones.
+            // The total is recomputed from the grid rows, so it leaves out the skipped groups.
             xSU = 0;
             foreach (DataRow xR1 in xDt.Rows)
             {
@@ -207,7 +214,12 @@ namespace RestV25PG
             xV = Functions.gPrnName;
             xVar = File.ReadAllText(Functions.gWD + @"INVPLU.TXT");
             File.WriteAllText(Functions.gWD + @"TMPTL.TXT", Functions.UniTo852(xVar), Encoding.Unicode);
-            // Needs a printer name of at least 3 characters, or Substring throws.
+            // A printer name shorter than 3 characters is not set up.
+            if (xV.Length < 3)
+            {
+                MessageBox.Show("Nie je nastavena tlac");
+                return;
+            }
             if (xV.Substring(0, 3).ToUpper() == "LPT" || xV.Substring(0, 3).ToUpper() == "COM")
             {
                 File.Copy(Functions.gWD + @"NORMAL.TXT", xV);
@@ -219,11 +231,10 @@ namespace RestV25PG
             else
             {
                 RawPrinterHelper.SendFileToPrinter(xV, Functions.gWD + @"BOLDON.TXT");
-                // The code-page and cut files are read from the current directory on this path but
-                // from gWD on the port path.
-                RawPrinterHelper.SendFileToPrinter(xV, @Directory.GetCurrentDirectory() + @"\LATIN2.TXT");
+                // The code-page and cut files are read from gWD, as on the port path.
+                RawPrinterHelper.SendFileToPrinter(xV, Functions.gWD + @"LATIN2.TXT");
                 RawPrinterHelper.SendFileToPrinter(xV, Functions.gWD + @"TMPTL.TXT");
-                RawPrinterHelper.SendFileToPrinter(xV, @Directory.GetCurrentDirectory() + @"\STRIH.TXT");
+                RawPrinterHelper.SendFileToPrinter(xV, Functions.gWD + @"STRIH.TXT");
             }
         }
 
