@@ -555,8 +555,9 @@ namespace RestV25PG
             // Blank lines feed the paper past the cutter before STRIH.TXT is sent.
             xVetaU = xVetaU + xCS + xCS + xCS + xCS + xCS + xCS + xCS;
 
-            // Written as UTF-16. The bytes in this file are what the raw printer path sends.
-            File.WriteAllText(Directory.GetCurrentDirectory() + @"\PRHLPLU.TXT", xVetaU, Encoding.Unicode);
+            // Written a byte a char (Latin-1 keeps the code page 852 values). The bytes in this
+            // file are what the raw printer and port paths send.
+            File.WriteAllText(Directory.GetCurrentDirectory() + @"\PRHLPLU.TXT", xVetaU, Encoding.GetEncoding(28591));
         }
 
         private DataTable CreateTPMPLU()

@@ -213,7 +213,7 @@ namespace RestV25PG
             string xVar;
             xV = Functions.gPrnName;
             xVar = File.ReadAllText(Functions.gWD + @"INVPLU.TXT");
-            File.WriteAllText(Functions.gWD + @"TMPTL.TXT", Functions.UniTo852(xVar), Encoding.Unicode);
+            File.WriteAllText(Functions.gWD + @"TMPTL.TXT", Functions.UniTo852(xVar), Encoding.GetEncoding(28591));
             // A printer name shorter than 3 characters is not set up.
             if (xV.Length < 3)
             {
