@@ -27,8 +27,7 @@ namespace RestV25PG
             if (B1.Items.Count == 1)
             {
                 B1.SelectedItems.Clear();
-                object asdf = B1.Items[0];
-                B1.SelectedItem = asdf;
+                B1.SelectedItem = B1.Items[0];
             }
 
             x = "";
@@ -60,8 +59,7 @@ namespace RestV25PG
         private void PBKL_Click(object sender, RoutedEventArgs e)
         {
             Functions.gMessage = "";
-            VKB aa = new VKB();
-            aa.ShowDialog();
+            new VKB().ShowDialog();
             HL.Text = Functions.gMessage;
             Functions.gMessage = "";
         }
