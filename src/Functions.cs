@@ -474,7 +474,7 @@ namespace RestV25PG
                 J = cSeek.Length;
                 if ((ie.Length > J)) {
                     if ((ie.Substring(0, J) == cSeek)) {
-                        FArr = ie.Split(new char[] {System.Convert.ToChar(":")});
+                        FArr = ie.Split(new char[] {':'});
                         try {
                             cS = FArr[(ArrayHelper.FirstIndex(FArr) + 1 - 1)].Trim();
                         }
@@ -616,7 +616,7 @@ namespace RestV25PG
                 J = cSeek.Length;
                 if ((ie.Length > J)) {
                     if ((ie.Substring(0, J) == cSeek)) {
-                        FArr = ie.Split(new char[] {System.Convert.ToChar(":")});
+                        FArr = ie.Split(new char[] {':'});
                         try {
                             cS = FArr[(ArrayHelper.FirstIndex(FArr) + 1 - 1)].Trim();
                         }
@@ -914,35 +914,35 @@ namespace RestV25PG
                 switch (cDate) {
                     case "A":
                         SDPHA = (SDPHA + nSuma);
-                        PDPHA = (decimal)nPerc;
+                        PDPHA = nPerc;
                         break;
                     case "B":
                         SDPHB = (SDPHB + nSuma);
-                        PDPHB = (decimal)nPerc;
+                        PDPHB = nPerc;
                         break;
                     case "C":
                         SDPHC = (SDPHC + nSuma);
-                        PDPHC = (decimal)nPerc;
+                        PDPHC = nPerc;
                         break;
                     case "D":
                         SDPHD = (SDPHD + nSuma);
-                        PDPHD = (decimal)nPerc;
+                        PDPHD = nPerc;
                         break;
                     case "E":
                         SDPHE = (SDPHE + nSuma);
-                        PDPHE = (decimal)nPerc;
+                        PDPHE = nPerc;
                         break;
                     case "F":
                         SDPHF = (SDPHF + nSuma);
-                        PDPHF = (decimal)nPerc;
+                        PDPHF = nPerc;
                         break;
                     case "G":
                         SDPHG = (SDPHG + nSuma);
-                        PDPHG = (decimal)nPerc;
+                        PDPHG = nPerc;
                         break;
                     case "H":
                         SDPHH = (SDPHH + nSuma);
-                        PDPHH = (decimal)nPerc;
+                        PDPHH = nPerc;
                         break;
                 }
                 nSumAll = (nSumAll + nSuma);
@@ -1211,14 +1211,14 @@ namespace RestV25PG
                             if ((Functions.gMessage == "OU")) {
                                 cStol = xNazOU;
                                 if ((Functions.TextBoxAN("Osobny ucet..", "Ulozit do zoznamu uctov?") == "Ano")) {
-                                    Functions.UlozUcetPGOU(cStol, (decimal)Functions.gZlava, "X", oLRI);
+                                    Functions.UlozUcetPGOU(cStol, Functions.gZlava, "X", oLRI);
                                 }
                             }
                             else if ((cStol == "Bistro")) {
                                 Functions.BUlozUcetPG("X", oLRI);
                             }
                             else {
-                                Functions.UlozUcetPG(cStol, (decimal)Functions.gZlava, "X", oLRI);
+                                Functions.UlozUcetPG(cStol, Functions.gZlava, "X", oLRI);
                             }
                         }
                         Functions.gZlava = 0;
@@ -1291,7 +1291,7 @@ namespace RestV25PG
                 cPol = (cPol 
                             + (Functions.UniTo852(oR["NAZOV"].ToString().Trim()).PadRight(40) + cEnter));
                 cPol = (cPol 
-                            + (cN + ("* " + cPrice).ToString().PadLeft(14)));
+                            + (cN + ("* " + cPrice).PadLeft(14)));
                 cPol = (cPol 
                             + (cLine.PadLeft(9) + (" " + cEnter)));
                 nSum = (nSum + (System.Convert.ToDecimal(oR["MNOZ"]) * System.Convert.ToDecimal(oR["PREDAJ"])));
@@ -1348,7 +1348,7 @@ namespace RestV25PG
             }
             else {
                 I = 0;
-                VArr = cRates.Split(new char[] {System.Convert.ToChar(";")});
+                VArr = cRates.Split(new char[] {';'});
                 string[] hPB;
                 hPB = new string[] {"A", "B", "C", "D", "E", "F", "G", "H"};
                 EFoxVatRates Obj;
@@ -1540,7 +1540,7 @@ namespace RestV25PG
                 string cItem = (System.Convert.ToDecimal(oR["MNOZ"]) * System.Convert.ToDecimal(oR["PREDAJ"])).ToString("F2").Trim();
                 cLine = ("=" + cItem).PadLeft(13);
                 cPol = (cPol + Functions.UniTo852(oR["NAZOV"].ToString().Trim()).PadRight(40) + cEnter);
-                cPol = (cPol + cN + ("* " + cPrice).ToString().PadLeft(14));
+                cPol = (cPol + cN + ("* " + cPrice).PadLeft(14));
                 cPol = (cPol + cLine.PadLeft(9) + " " + cEnter);
                 nSum = (nSum + (System.Convert.ToDecimal(oR["MNOZ"]) * System.Convert.ToDecimal(oR["PREDAJ"])));
             }
@@ -1959,7 +1959,7 @@ namespace RestV25PG
                 if ((Functions.oIni.GetString("EFOX", "VATRATES", "") != string.Empty)) 
                 {
                     string[] v;
-                    v = Functions.oIni.GetString("EFOX", "VATRATES", "").Split(new char[] {System.Convert.ToChar(";")}, StringSplitOptions.RemoveEmptyEntries);
+                    v = Functions.oIni.GetString("EFOX", "VATRATES", "").Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries);
                     Functions.gTaxRates = new System.Collections.Generic.List<EFoxVatRates>();
                     foreach (string VArr in v) {
                         Functions.gTaxRates.Add(new EFoxVatRates("", "", VArr));
@@ -2279,7 +2279,7 @@ namespace RestV25PG
             if ((Functions.gMessage.Trim().Length == 0)) {
                 return false;
             }
-            aArr = Functions.gMessage.Split(new char[] {System.Convert.ToChar(";")});
+            aArr = Functions.gMessage.Split(new char[] {';'});
             string cOU;
             cOU = aArr[(ArrayHelper.FirstIndex(aArr) + 1 - 1)];
             string cNazOU;
@@ -2543,10 +2543,10 @@ namespace RestV25PG
             pr.ConstantSymbol = Functions.oQRIni.GetString("PBS", "KS", "2222");
             pr.PaymentNote = xPoz;
             if ((xSplatnost == 0)) {
-                pr.PaymentDueDate = new System.Nullable<System.DateTime>(DateTime.Today);
+                pr.PaymentDueDate = DateTime.Today;
             }
             else {
-                pr.PaymentDueDate = new System.Nullable<System.DateTime>(DateTime.Today.AddDays(xSplatnost));
+                pr.PaymentDueDate = DateTime.Today.AddDays(xSplatnost);
             }
             poi = new PayBySquareTextGenerator.PayBySquareOverkill(pr);
             cInfo = ((("IBAN:     " 
@@ -2696,7 +2696,7 @@ namespace RestV25PG
             }
             else {
                 cS = cSep.Replace(Functions.gcNr, "\\");
-                aArr = cS.Split(new char[] {System.Convert.ToChar("\\")});
+                aArr = cS.Split(new char[] {'\\'});
                 foreach (string cRow in aArr) {
                     cSep = (cRow + " ******************************************");
                     cSql = ("INSERT INTO PREDAJ" + Functions.gCPC + " (TOSK,KOD,NAZOV,MNOZ,PREDAJ) VALUES (\'" + cTsk + "\',\'00\',\'" + cSep.Substring(0, 42).Replace("'", "''") + "\',0,0)");
@@ -2810,7 +2810,7 @@ namespace RestV25PG
             cChar = Functions.CHR(20);
             foreach (char Ie in cPWD) {
                 nP = (nP + 1);
-                cS = (cS + ((System.Convert.ToChar(Ie) + nP).ToString() + cChar));
+                cS = (cS + ((Ie + nP).ToString() + cChar));
             }
             return cS;
         }
