@@ -2528,10 +2528,8 @@ namespace RestV25PG
             PayBySquareTextGenerator.Payment pr;
             PayBySquareTextGenerator.PayBySquareOverkill poi;
             string cInfo;
-            decimal nS;
-            nS = nSuma;
             pr = new PayBySquareTextGenerator.Payment();
-            pr.Amount = nS;
+            pr.Amount = nSuma;
             pr.CurrencyCode = Functions.oQRIni.GetString("PBS", "MENA", "Euro");
             pr.BankAccounts.Add(new PayBySquareTextGenerator.BankAccount(Functions.oQRIni.GetString("PBS", "IBAN", ""), Functions.oQRIni.GetString("PBS", "BIC", "")));
             if ((xVS == string.Empty)) {
@@ -2552,7 +2550,7 @@ namespace RestV25PG
             cInfo = ((("IBAN:     " 
                         + (Functions.oQRIni.GetString("PBS", "IBAN", "") + ("" 
                         + (Functions.gcNr + "Suma:     ")))) 
-                        + (nS.ToString("F2") 
+                        + (nSuma.ToString("F2") 
                         + (Functions.gcNr + ("VS:       " 
                         + (xVS + (Functions.gcNr + ("Dat.spl.: " 
                         + (Functions.DTOCW(DateTime.Today.AddDays(xSplatnost)) + (Functions.gcNr + (Functions.gcNr + string.Empty)))))))))));
@@ -2598,12 +2596,10 @@ namespace RestV25PG
             }
             QXE.Margin = nW;
             n1.Options = QXE;
-            ZXing.Presentation.BarcodeWriter WR1;
-            WR1 = n1;
             System.Windows.Media.Imaging.WriteableBitmap WB;
             WB = null;
             try {
-                WB = WR1.Write(xQRText);
+                WB = n1.Write(xQRText);
                 Functions.MSaveImage(WB, (Functions.gWD + "PBSQR.bmp"), ".bmp");
             }
             catch (System.Exception eX) {
