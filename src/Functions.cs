@@ -2526,7 +2526,7 @@ namespace RestV25PG
         public static string GenerateText(decimal nSuma, string xVS, int xSplatnost, string xPoz)
         {
             PayBySquareTextGenerator.Payment pr;
-            PayBySquareTextGenerator.PayBySquareOverkill poi;
+            PayBySquareTextGenerator.PayBySquareOverkill oPBS;
             string cInfo;
             pr = new PayBySquareTextGenerator.Payment();
             pr.Amount = nSuma;
@@ -2546,7 +2546,7 @@ namespace RestV25PG
             else {
                 pr.PaymentDueDate = DateTime.Today.AddDays(xSplatnost);
             }
-            poi = new PayBySquareTextGenerator.PayBySquareOverkill(pr);
+            oPBS = new PayBySquareTextGenerator.PayBySquareOverkill(pr);
             cInfo = ((("IBAN:     " 
                         + (Functions.oQRIni.GetString("PBS", "IBAN", "") + ("" 
                         + (Functions.gcNr + "Suma:     ")))) 
@@ -2555,7 +2555,7 @@ namespace RestV25PG
                         + (xVS + (Functions.gcNr + ("Dat.spl.: " 
                         + (Functions.DTOCW(DateTime.Today.AddDays(xSplatnost)) + (Functions.gcNr + (Functions.gcNr + string.Empty)))))))))));
             System.IO.File.WriteAllText((System.IO.Directory.GetCurrentDirectory() + "\\QRInfo.txt"), cInfo, System.Text.Encoding.Default);
-            return poi.GeneratePayBySquareOverkillString();
+            return oPBS.GeneratePayBySquareOverkillString();
         }
 
         /// <summary>
@@ -2563,11 +2563,11 @@ namespace RestV25PG
         /// </summary>
         public static void GenerateQR(string xQRText)
         {
-            ZXing.Presentation.BarcodeWriter n1;
-            ZXing.Common.EncodingOptions QXE;
-            n1 = new ZXing.Presentation.BarcodeWriter();
-            n1.Format = ZXing.BarcodeFormat.QR_CODE;
-            QXE = new ZXing.Common.EncodingOptions();
+            ZXing.Presentation.BarcodeWriter oWriter;
+            ZXing.Common.EncodingOptions oOptions;
+            oWriter = new ZXing.Presentation.BarcodeWriter();
+            oWriter.Format = ZXing.BarcodeFormat.QR_CODE;
+            oOptions = new ZXing.Common.EncodingOptions();
             string cW;
             cW = oQRIni.GetString("PBS", "HEIGHT", "150");
             int nW;
@@ -2578,7 +2578,7 @@ namespace RestV25PG
             catch  {
                 nW = 150;
             }
-            QXE.Height = nW;
+            oOptions.Height = nW;
             cW = oQRIni.GetString("PBS", "WIDTH", "160");
             try {
                 nW = System.Convert.ToInt32(cW);
@@ -2586,7 +2586,7 @@ namespace RestV25PG
             catch  {
                 nW = 160;
             }
-            QXE.Width = nW;
+            oOptions.Width = nW;
             cW = oQRIni.GetString("PBS", "MARGIN", "10");
             try {
                 nW = System.Convert.ToInt32(cW);
@@ -2594,12 +2594,12 @@ namespace RestV25PG
             catch  {
                 nW = 10;
             }
-            QXE.Margin = nW;
-            n1.Options = QXE;
+            oOptions.Margin = nW;
+            oWriter.Options = oOptions;
             System.Windows.Media.Imaging.WriteableBitmap WB;
             WB = null;
             try {
-                WB = n1.Write(xQRText);
+                WB = oWriter.Write(xQRText);
                 Functions.MSaveImage(WB, (Functions.gWD + "PBSQR.bmp"), ".bmp");
             }
             catch (System.Exception eX) {
