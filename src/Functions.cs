@@ -2404,10 +2404,10 @@ namespace RestV25PG
                                 cL = "\u001B";
                                 string cEE;
                                 cEE = (cE + cE + cE + cE + cL + "i");
-                                string ccc;
-                                ccc = ("          " + cSuma);
+                                string cSumS;
+                                cSumS = ("          " + cSuma);
                                 string cQRData;
-                                cQRData = (cDate + cCas_1.Substring(0, 5) + Functions.Right(ccc, 8) + " InfDoklad");
+                                cQRData = (cDate + cCas_1.Substring(0, 5) + Functions.Right(cSumS, 8) + " InfDoklad");
                                 string cQR;
                                 cQR = (Functions.PrintQRC(cQRData, ("OKP-" + cName), (cDate + cCas_1)) + cEE);
                                 RawPrinterHelper.SendStringToPrinter(cPrn, cQR);
