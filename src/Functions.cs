@@ -2921,19 +2921,19 @@ namespace RestV25PG
             }
             cTSK = "";
             lDocasnyZap = true;
-            foreach (DataRow I1_col in oDT.Rows) {
-                cTSK = I1_col["TLTOSK"].ToString().Trim();
+            foreach (DataRow oRow in oDT.Rows) {
+                cTSK = oRow["TLTOSK"].ToString().Trim();
                 Functions.gTSK4Tl = (Functions.gTSK4Tl + ("," + cTSK));
                 lDocasnyZap = true;
                 if (lDocasnyZap) {
-                    lsT.Add(new RestV25PG.TlOBJ(I1_col["NAZOV"].ToString().Trim(), I1_col["PORT"].ToString().Trim(), I1_col["TCPIP"].ToString().Trim(), cTSK, I1_col["STRIH"].ToString().Trim(), "", "", "A", I1_col["POZ"].ToString().Trim(), I1_col["OWIDTH"].ToString().Trim(), System.Convert.ToInt32(I1_col["POSUND"]), System.Convert.ToInt32(I1_col["POSUNH"]), I1_col["POZ1"].ToString()));
+                    lsT.Add(new RestV25PG.TlOBJ(oRow["NAZOV"].ToString().Trim(), oRow["PORT"].ToString().Trim(), oRow["TCPIP"].ToString().Trim(), cTSK, oRow["STRIH"].ToString().Trim(), "", "", "A", oRow["POZ"].ToString().Trim(), oRow["OWIDTH"].ToString().Trim(), System.Convert.ToInt32(oRow["POSUND"]), System.Convert.ToInt32(oRow["POSUNH"]), oRow["POZ1"].ToString()));
                 }
                 else {
-                    lsT.Add(new RestV25PG.TlOBJ(I1_col["NAZOV"].ToString().Trim(), I1_col["PORT"].ToString().Trim(), I1_col["TCPIP"].ToString().Trim(), cTSK, I1_col["STRIH"].ToString().Trim(), "", "", "N", I1_col["POZ"].ToString().Trim(), I1_col["OWIDTH"].ToString().Trim(), System.Convert.ToInt32(I1_col["POSUND"]), System.Convert.ToInt32(I1_col["POSUNH"]), I1_col["POZ1"].ToString()));
+                    lsT.Add(new RestV25PG.TlOBJ(oRow["NAZOV"].ToString().Trim(), oRow["PORT"].ToString().Trim(), oRow["TCPIP"].ToString().Trim(), cTSK, oRow["STRIH"].ToString().Trim(), "", "", "N", oRow["POZ"].ToString().Trim(), oRow["OWIDTH"].ToString().Trim(), System.Convert.ToInt32(oRow["POSUND"]), System.Convert.ToInt32(oRow["POSUNH"]), oRow["POZ1"].ToString()));
                 }
                 DataTable oDT1;
                 string cNPos;
-                cNPos = I1_col["NAZOV"].ToString().Trim();
+                cNPos = oRow["NAZOV"].ToString().Trim();
                 oDT1 = Functions.oPG.MSD("SELECT NAZOV FROM OBJPOZ" + Functions.gCPC + " WHERE NAZOV=\'" + cNPos.Replace("'", "''") + "\'");
                 if ((oDT1.Rows.Count == 0)) {
                     Functions.oPG.MSQ("INSERT INTO OBJPOZ" + Functions.gCPC + " (NAZOV) VALUES (\'" + cNPos.Replace("'", "''") + "\')");
