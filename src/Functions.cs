@@ -796,7 +796,7 @@ namespace RestV25PG
         public static string Ucet2TXT25(DataTable oDT)
         {
             string cTab;
-            string cDate;
+            string cDPH;
             string cTMP;
             string cNr;
             cNr = Functions.gcNr;
@@ -833,7 +833,7 @@ namespace RestV25PG
             nSumAll = new decimal(0, 0, 0, false, 2);
             string cTlacKARTOU;
             cTlacKARTOU = "H";
-            cDate = "C";
+            cDPH = "C";
             decimal nAC;
             nAC = new decimal(0, 0, 0, false, 2);
             decimal nDPH;
@@ -860,12 +860,12 @@ namespace RestV25PG
             nDPHS = new decimal(0, 0, 0, false, 2);
             DateTime dDat;
             dDat = DateTime.Today;
-            string cDate_1;
-            cDate_1 = Functions.DTOCW(dDat);
+            string cDate;
+            cDate = Functions.DTOCW(dDat);
             string cNUc;
             cNUc = "0";
-            string cTime_1;
-            cTime_1 = Functions.Time();
+            string cTime;
+            cTime = Functions.Time();
             string cNazT;
             cNazT = "";
             System.Collections.Generic.List<EFoxSW.EFoxVatRates> oTaxes = Functions.PDBUcetVR();
@@ -876,29 +876,29 @@ namespace RestV25PG
                 if ((oTaxes.Count == 0)) {
                     switch (nPerc) {
                         case 23:
-                            cDate = "A";
+                            cDPH = "A";
                             break;
                         case 5:
-                            cDate = "B";
+                            cDPH = "B";
                             break;
                         case 0:
-                            cDate = "C";
+                            cDPH = "C";
                             break;
                         case 19:
-                            cDate = "F";
+                            cDPH = "F";
                             break;
                     }
                 }
                 else {
                     foreach (EFoxSW.EFoxVatRates Ie1 in oTaxes) {
                         if ((nPerc == (int)(System.Convert.ToDecimal(Ie1.VATRATE.Replace(".", ","))))) {
-                            cDate = Ie1.ID;
+                            cDPH = Ie1.ID;
                         }
                     }
                 }
                 // for oraz
                 if ((Ie["MJ"].ToString() == "VRO")) {
-                    cDate = "D";
+                    cDPH = "D";
                     nPerc = 0;
                 }
                 nSuma = (System.Convert.ToDecimal(Ie["MNOZ"]) * System.Convert.ToDecimal(Ie["PREDAJ"]));
@@ -910,8 +910,8 @@ namespace RestV25PG
                             + (cNazT + cNr) 
                             + System.Convert.ToDecimal(Ie["MNOZ"]).ToString("F3").PadLeft(10) 
                             + ("* " + System.Convert.ToDecimal(Ie["PREDAJ"]).ToString("F3")).PadLeft(16) 
-                            + ("=" + nSuma.ToString("F2") + " " + cDate).PadLeft(16) + cNr);
-                switch (cDate) {
+                            + ("=" + nSuma.ToString("F2") + " " + cDPH).PadLeft(16) + cNr);
+                switch (cDPH) {
                     case "A":
                         SDPHA = (SDPHA + nSuma);
                         PDPHA = nPerc;
@@ -1018,7 +1018,7 @@ namespace RestV25PG
                         + "Celkom" + nDPHC.ToString("F2").PadLeft(14) + nDPHS.ToString("F2").PadLeft(11) + nSumAll.ToString("F2").PadLeft(11) 
                         + cNr + cRowP + cNr + "Poradove číslo:" + cNUc.PadLeft(27));
             cTab = (cTab 
-                        + (cDate_1 + (cTime_1.PadLeft(32) + cNr)));
+                        + (cDate + (cTime.PadLeft(32) + cNr)));
             System.IO.File.WriteAllText((Functions.gWD + "KUCET.TXT"), Functions.UniTo852(cTab)
                     , Encoding.Unicode);
             return cTab;
@@ -1714,7 +1714,7 @@ namespace RestV25PG
         public static string Ucet2TXT(DataTable oDT)
         {
             string cTab;
-            string cDate;
+            string cDPH;
             string cTMP;
             string cNr;
             cNr = Functions.gcNr;
@@ -1747,7 +1747,7 @@ namespace RestV25PG
             nSumAll = new decimal(0, 0, 0, false, 2);
             string cTlacKARTOU;
             cTlacKARTOU = "H";
-            cDate = "C";
+            cDPH = "C";
             decimal nAC;
             nAC = new decimal(0, 0, 0, false, 2);
             decimal nDPH;
@@ -1768,12 +1768,12 @@ namespace RestV25PG
             nDPHS = new decimal(0, 0, 0, false, 2);
             DateTime dDat;
             dDat = DateTime.Today;
-            string cDate_1;
-            cDate_1 = Functions.DTOCW(dDat);
+            string cDate;
+            cDate = Functions.DTOCW(dDat);
             string cNUc;
             cNUc = "0";
-            string cTime_1;
-            cTime_1 = Functions.Time();
+            string cTime;
+            cTime = Functions.Time();
             string cNazT;
             cNazT = "";
             int nPerc;
@@ -1782,21 +1782,21 @@ namespace RestV25PG
                 nPerc = Functions.GetPercDPH((double)(System.Convert.ToDecimal(Ie["DAKO"])));
                 switch (nPerc) {
                     case 20:
-                        cDate = "A";
+                        cDPH = "A";
                         break;
                     case 10:
-                        cDate = "B";
+                        cDPH = "B";
                         break;
                     case 0:
-                        cDate = "C";
+                        cDPH = "C";
                         break;
                     case 19:
-                        cDate = "F";
+                        cDPH = "F";
                         break;
                 }
                 // for oraz
                 if ((Ie["MJ"].ToString() == "VRO")) {
-                    cDate = "D";
+                    cDPH = "D";
                     nPerc = 0;
                 }
                 nSuma = (System.Convert.ToDecimal(Ie["MNOZ"]) * System.Convert.ToDecimal(Ie["PREDAJ"]));
@@ -1808,8 +1808,8 @@ namespace RestV25PG
                             + (cNazT + cNr) 
                             + System.Convert.ToDecimal(Ie["MNOZ"]).ToString("F3").PadLeft(10) 
                             + ("* " + System.Convert.ToDecimal(Ie["PREDAJ"]).ToString("F3")).PadLeft(16) 
-                            + ("=" + nSuma.ToString("F2") + " " + cDate).PadLeft(16) + cNr);
-                switch (cDate) {
+                            + ("=" + nSuma.ToString("F2") + " " + cDPH).PadLeft(16) + cNr);
+                switch (cDPH) {
                     case "A":
                         SDPH20 = (SDPH20 + nSuma);
                         break;
@@ -1883,7 +1883,7 @@ namespace RestV25PG
                         + "Celkom" + nDPHC.ToString("F2").PadLeft(14) + nDPHS.ToString("F2").PadLeft(11) + nSumAll.ToString("F2").PadLeft(11) 
                         + cNr + cRowP + cNr + "Poradove číslo:" + cNUc.PadLeft(27));
             cTab = (cTab 
-                        + (cDate_1 + (cTime_1.PadLeft(32) + cNr)));
+                        + (cDate + (cTime.PadLeft(32) + cNr)));
             System.IO.File.WriteAllText((Functions.gWD + "KUCET.TXT"), Functions.UniTo852(cTab)
                     , Encoding.Unicode);
             return cTab;
