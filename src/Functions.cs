@@ -2312,10 +2312,10 @@ namespace RestV25PG
             }
             string cDate;
             cDate = Functions.DTOCW(DateTime.Today);
-            string cCas_1;
-            cCas_1 = System.DateTime.Now.ToLongTimeString();
+            string cCas;
+            cCas = System.DateTime.Now.ToLongTimeString();
             cSql = ("UPDATE " + Functions.GetNazST(cStol) + " SET  EAN=\'" + cStol + "\', KODKL=\'" + Functions.gCPC 
-                        + "\', PSTOL=\'OU\', CPRESUN=\'" + cCas_1 + "\', MENO=\'" + Functions.gMenoC.Trim().Replace("'", "''") 
+                        + "\', PSTOL=\'OU\', CPRESUN=\'" + cCas + "\', MENO=\'" + Functions.gMenoC.Trim().Replace("'", "''") 
                         + "\' ,OSUCET=\'" + cOsUc + "\'");
             try {
                 if (!Functions.oPG.MSQ(cSql)) {
@@ -2353,7 +2353,7 @@ namespace RestV25PG
             catch  {
             }
             // Updatuj cas a datum uctenia
-            cSql = ("UPDATE TMPOU SET CASUCT=\'" + cCas_1 + "\',DATUCT=\'" + cDate + "\'");
+            cSql = ("UPDATE TMPOU SET CASUCT=\'" + cCas + "\',DATUCT=\'" + cDate + "\'");
             Functions.oPG.MSQ(cSql);
             if (!Functions.oPG.IsTable(("ZOOU" + Functions.gRok))) {
                 Functions.oPG.ZalTab(("ZOOU" + Functions.gRok), Functions.StructPredaj(), true);
@@ -2379,7 +2379,7 @@ namespace RestV25PG
                             DataTable otmp;
                             otmp = Functions.oPG.MSD(("SELECT NAZOV,MNOZ,PREDAJ,DAKO, MJ FROM " + Functions.GetNazST(cStol)));
                             string cUcet;
-                            cUcet = Functions.PDBUcetTl(otmp, cDate, cCas_1);
+                            cUcet = Functions.PDBUcetTl(otmp, cDate, cCas);
                             string cTabletest;
                             cTabletest = ("Osobny ucet: " + cOsUc + Functions.gcNr + cUcet);
                             System.IO.File.WriteAllText((Functions.gWD + "PDBUCET1.TXT"), cTabletest, System.Text.Encoding.Unicode);
@@ -2407,9 +2407,9 @@ namespace RestV25PG
                                 string cSumS;
                                 cSumS = ("          " + cSuma);
                                 string cQRData;
-                                cQRData = (cDate + cCas_1.Substring(0, 5) + Functions.Right(cSumS, 8) + " InfDoklad");
+                                cQRData = (cDate + cCas.Substring(0, 5) + Functions.Right(cSumS, 8) + " InfDoklad");
                                 string cQR;
-                                cQR = (Functions.PrintQRC(cQRData, ("OKP-" + cName), (cDate + cCas_1)) + cEE);
+                                cQR = (Functions.PrintQRC(cQRData, ("OKP-" + cName), (cDate + cCas)) + cEE);
                                 RawPrinterHelper.SendStringToPrinter(cPrn, cQR);
                             }
                         }
