@@ -2949,26 +2949,26 @@ namespace RestV25PG
         public static void InitESCPOS()
         {
             string cEnter;
-            string cQR;
+            string cCut;
             byte[] DoubleSize;
             byte[] NormalSize;
             byte[] Latin2;
-            byte[] ns;
+            byte[] BoldOn;
             byte[] cBeep;
             string cDir;
             cEnter = Functions.gcNr;
             cDir = System.IO.Directory.GetCurrentDirectory();
-            cQR = (cEnter + cEnter + "\u001Bi" + cEnter + cEnter);
+            cCut = (cEnter + cEnter + "\u001Bi" + cEnter + cEnter);
             DoubleSize = System.Text.Encoding.ASCII.GetBytes("\u001D!\u0011");
             NormalSize = System.Text.Encoding.ASCII.GetBytes("\u001B@");
             Latin2 = System.Text.Encoding.ASCII.GetBytes("\u001Bt\u0012");
-            ns = System.Text.Encoding.ASCII.GetBytes("\u001BE\u0001");
+            BoldOn = System.Text.Encoding.ASCII.GetBytes("\u001BE\u0001");
             cBeep = System.Text.Encoding.ASCII.GetBytes("\u0007");
             int nD;
             Functions.gEscPos = System.Text.Encoding.ASCII.GetBytes("\u001B@\u001Bt\u0012\u001BE\u0001");
             nD = 1;
             while ((nD <= Functions.gPosunD)) {
-                cQR = (cEnter + cQR);
+                cCut = (cEnter + cCut);
                 nD = (nD + 1);
             }
             Functions.gOBJPosun = "6";
@@ -2980,11 +2980,11 @@ namespace RestV25PG
             {
                 Functions.gOBJPosun = System.IO.File.ReadAllText((cDir + "\\POSUN.TXT"));
             }
-            cQR = (cQR + "\u0007" + cEnter);
+            cCut = (cCut + "\u0007" + cEnter);
             System.IO.File.WriteAllBytes((cDir + "\\BEEP.TXT"), cBeep);
             if (!System.IO.File.Exists((cDir + "\\STRIH.TXT")))
             {
-                System.IO.File.WriteAllText((cDir + "\\STRIH.TXT"), cQR);
+                System.IO.File.WriteAllText((cDir + "\\STRIH.TXT"), cCut);
             }
             //  ckeck if exist all files
             if (!System.IO.File.Exists((cDir + "\\DOUBLE.TXT")))
@@ -3001,7 +3001,7 @@ namespace RestV25PG
             }
             if (!System.IO.File.Exists((cDir + "\\BOLDON.TXT")))
             {
-                System.IO.File.WriteAllBytes((cDir + "\\BOLDON.TXT"), ns);
+                System.IO.File.WriteAllBytes((cDir + "\\BOLDON.TXT"), BoldOn);
             }
         }
 
