@@ -3242,13 +3242,13 @@ namespace RestV25PG
         {
             string cTMP;
             string cE;
-            string c2_;
+            string cDW;
             string cInit;
             cTMP = "";
             cE = "\u001B";
-            c2_ = (cE + "!(");
+            cDW = (cE + "!(");
             cInit = (cE + "@");
-            cTMP = (cInit + c2_);
+            cTMP = (cInit + cDW);
             RawPrinterHelper.SendStringToPrinter(cPrinter, cTMP);
         }
 
