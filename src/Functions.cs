@@ -3576,7 +3576,7 @@ namespace RestV25PG
             bool lFind;
             lFind = false;
             string cMSG;
-            string cTosk;
+            string cDph;
             cMSG = "";
             foreach (DataRow Ie in oT.Rows) {
                 nProc = System.Convert.ToDecimal(Ie["dako"]);
@@ -3590,8 +3590,8 @@ namespace RestV25PG
                 }
                 lFind = false;
                 foreach (EFoxSW.EFoxVatRates ieR in Functions.gTaxRates) {
-                    cTosk = ieR.VATRATE.Replace(".", ",");
-                    if ((nPR == System.Convert.ToDecimal(cTosk))) {
+                    cDph = ieR.VATRATE.Replace(".", ",");
+                    if ((nPR == System.Convert.ToDecimal(cDph))) {
                         lFind = true;
                         break;
                     }
