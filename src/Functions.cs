@@ -4869,9 +4869,9 @@ namespace RestV25PG
         /// </summary>
         public static string StrZero(int nNumber, int nSize)
         {
-            string n1 = "D";
-            n1 += (nSize.ToString());
-            return nNumber.ToString(n1);
+            string cFormat = "D";
+            cFormat += (nSize.ToString());
+            return nNumber.ToString(cFormat);
         }
 
         /// <summary>
