@@ -5430,437 +5430,437 @@ namespace RestV25PG
 
         public static System.Windows.Media.SolidColorBrush Text2Brushes(string cColor)
         {
-            System.Windows.Media.SolidColorBrush _getElement;
-            _getElement = System.Windows.Media.Brushes.Black;
+            System.Windows.Media.SolidColorBrush oBrush;
+            oBrush = System.Windows.Media.Brushes.Black;
             switch (cColor) {
                 case "AliceBlue":
-                    _getElement = System.Windows.Media.Brushes.AliceBlue;
+                    oBrush = System.Windows.Media.Brushes.AliceBlue;
                     break;
                 case "AntiqueWhite":
-                    _getElement = System.Windows.Media.Brushes.AntiqueWhite;
+                    oBrush = System.Windows.Media.Brushes.AntiqueWhite;
                     break;
                 case "Aqua":
-                    _getElement = System.Windows.Media.Brushes.Aqua;
+                    oBrush = System.Windows.Media.Brushes.Aqua;
                     break;
                 case "Aquamarine":
-                    _getElement = System.Windows.Media.Brushes.Aquamarine;
+                    oBrush = System.Windows.Media.Brushes.Aquamarine;
                     break;
                 case "Azure":
-                    _getElement = System.Windows.Media.Brushes.Azure;
+                    oBrush = System.Windows.Media.Brushes.Azure;
                     break;
                 case "Beige":
-                    _getElement = System.Windows.Media.Brushes.Beige;
+                    oBrush = System.Windows.Media.Brushes.Beige;
                     break;
                 case "Bisque":
-                    _getElement = System.Windows.Media.Brushes.Bisque;
+                    oBrush = System.Windows.Media.Brushes.Bisque;
                     break;
                 case "Black":
-                    _getElement = System.Windows.Media.Brushes.Black;
+                    oBrush = System.Windows.Media.Brushes.Black;
                     break;
                 case "BlanchedAlmond":
-                    _getElement = System.Windows.Media.Brushes.BlanchedAlmond;
+                    oBrush = System.Windows.Media.Brushes.BlanchedAlmond;
                     break;
                 case "Blue":
-                    _getElement = System.Windows.Media.Brushes.Blue;
+                    oBrush = System.Windows.Media.Brushes.Blue;
                     break;
                 case "BlueViolet":
-                    _getElement = System.Windows.Media.Brushes.BlueViolet;
+                    oBrush = System.Windows.Media.Brushes.BlueViolet;
                     break;
                 case "Brown":
-                    _getElement = System.Windows.Media.Brushes.Brown;
+                    oBrush = System.Windows.Media.Brushes.Brown;
                     break;
                 case "BurlyWood":
-                    _getElement = System.Windows.Media.Brushes.BurlyWood;
+                    oBrush = System.Windows.Media.Brushes.BurlyWood;
                     break;
                 case "CadetBlue":
-                    _getElement = System.Windows.Media.Brushes.CadetBlue;
+                    oBrush = System.Windows.Media.Brushes.CadetBlue;
                     break;
                 case "Chartreuse":
-                    _getElement = System.Windows.Media.Brushes.Chartreuse;
+                    oBrush = System.Windows.Media.Brushes.Chartreuse;
                     break;
                 case "Chocolate":
-                    _getElement = System.Windows.Media.Brushes.Chocolate;
+                    oBrush = System.Windows.Media.Brushes.Chocolate;
                     break;
                 case "Coral":
-                    _getElement = System.Windows.Media.Brushes.Coral;
+                    oBrush = System.Windows.Media.Brushes.Coral;
                     break;
                 case "CornflowerBlue":
-                    _getElement = System.Windows.Media.Brushes.CornflowerBlue;
+                    oBrush = System.Windows.Media.Brushes.CornflowerBlue;
                     break;
                 case "Cornsilk":
-                    _getElement = System.Windows.Media.Brushes.Cornsilk;
+                    oBrush = System.Windows.Media.Brushes.Cornsilk;
                     break;
                 case "Crimson":
-                    _getElement = System.Windows.Media.Brushes.Crimson;
+                    oBrush = System.Windows.Media.Brushes.Crimson;
                     break;
                 case "Cyan":
-                    _getElement = System.Windows.Media.Brushes.Cyan;
+                    oBrush = System.Windows.Media.Brushes.Cyan;
                     break;
                 case "DarkBlue":
-                    _getElement = System.Windows.Media.Brushes.DarkBlue;
+                    oBrush = System.Windows.Media.Brushes.DarkBlue;
                     break;
                 case "DarkCyan":
-                    _getElement = System.Windows.Media.Brushes.DarkCyan;
+                    oBrush = System.Windows.Media.Brushes.DarkCyan;
                     break;
                 case "DarkGoldenrod":
-                    _getElement = System.Windows.Media.Brushes.DarkGoldenrod;
+                    oBrush = System.Windows.Media.Brushes.DarkGoldenrod;
                     break;
                 case "DarkGray":
-                    _getElement = System.Windows.Media.Brushes.DarkGray;
+                    oBrush = System.Windows.Media.Brushes.DarkGray;
                     break;
                 case "DarkGreen":
-                    _getElement = System.Windows.Media.Brushes.DarkGreen;
+                    oBrush = System.Windows.Media.Brushes.DarkGreen;
                     break;
                 case "DarkKhaki":
-                    _getElement = System.Windows.Media.Brushes.DarkKhaki;
+                    oBrush = System.Windows.Media.Brushes.DarkKhaki;
                     break;
                 case "DarkMagenta":
-                    _getElement = System.Windows.Media.Brushes.DarkMagenta;
+                    oBrush = System.Windows.Media.Brushes.DarkMagenta;
                     break;
                 case "DarkOliveGreen":
-                    _getElement = System.Windows.Media.Brushes.DarkOliveGreen;
+                    oBrush = System.Windows.Media.Brushes.DarkOliveGreen;
                     break;
                 case "DarkOrange":
-                    _getElement = System.Windows.Media.Brushes.DarkOrange;
+                    oBrush = System.Windows.Media.Brushes.DarkOrange;
                     break;
                 case "DarkOrchid":
-                    _getElement = System.Windows.Media.Brushes.DarkOrchid;
+                    oBrush = System.Windows.Media.Brushes.DarkOrchid;
                     break;
                 case "DarkRed":
-                    _getElement = System.Windows.Media.Brushes.DarkRed;
+                    oBrush = System.Windows.Media.Brushes.DarkRed;
                     break;
                 case "DarkSalmon":
-                    _getElement = System.Windows.Media.Brushes.DarkSalmon;
+                    oBrush = System.Windows.Media.Brushes.DarkSalmon;
                     break;
                 case "DarkSeaGreen":
-                    _getElement = System.Windows.Media.Brushes.DarkSeaGreen;
+                    oBrush = System.Windows.Media.Brushes.DarkSeaGreen;
                     break;
                 case "DarkSlateBlue":
-                    _getElement = System.Windows.Media.Brushes.DarkSlateBlue;
+                    oBrush = System.Windows.Media.Brushes.DarkSlateBlue;
                     break;
                 case "DarkSlateGray":
-                    _getElement = System.Windows.Media.Brushes.DarkSlateGray;
+                    oBrush = System.Windows.Media.Brushes.DarkSlateGray;
                     break;
                 case "DarkTurquoise":
-                    _getElement = System.Windows.Media.Brushes.DarkTurquoise;
+                    oBrush = System.Windows.Media.Brushes.DarkTurquoise;
                     break;
                 case "DarkViolet":
-                    _getElement = System.Windows.Media.Brushes.DarkViolet;
+                    oBrush = System.Windows.Media.Brushes.DarkViolet;
                     break;
                 case "DeepPink":
-                    _getElement = System.Windows.Media.Brushes.DeepPink;
+                    oBrush = System.Windows.Media.Brushes.DeepPink;
                     break;
                 case "DeepSkyBlue":
-                    _getElement = System.Windows.Media.Brushes.DeepSkyBlue;
+                    oBrush = System.Windows.Media.Brushes.DeepSkyBlue;
                     break;
                 case "DimGray":
-                    _getElement = System.Windows.Media.Brushes.DimGray;
+                    oBrush = System.Windows.Media.Brushes.DimGray;
                     break;
                 case "DodgerBlue":
-                    _getElement = System.Windows.Media.Brushes.DodgerBlue;
+                    oBrush = System.Windows.Media.Brushes.DodgerBlue;
                     break;
                 case "Firebrick":
-                    _getElement = System.Windows.Media.Brushes.Firebrick;
+                    oBrush = System.Windows.Media.Brushes.Firebrick;
                     break;
                 case "FloralWhite":
-                    _getElement = System.Windows.Media.Brushes.FloralWhite;
+                    oBrush = System.Windows.Media.Brushes.FloralWhite;
                     break;
                 case "ForestGreen":
-                    _getElement = System.Windows.Media.Brushes.ForestGreen;
+                    oBrush = System.Windows.Media.Brushes.ForestGreen;
                     break;
                 case "Fuchsia":
-                    _getElement = System.Windows.Media.Brushes.Fuchsia;
+                    oBrush = System.Windows.Media.Brushes.Fuchsia;
                     break;
                 case "Gainsboro":
-                    _getElement = System.Windows.Media.Brushes.Gainsboro;
+                    oBrush = System.Windows.Media.Brushes.Gainsboro;
                     break;
                 case "GhostWhite":
-                    _getElement = System.Windows.Media.Brushes.GhostWhite;
+                    oBrush = System.Windows.Media.Brushes.GhostWhite;
                     break;
                 case "Gold":
-                    _getElement = System.Windows.Media.Brushes.Gold;
+                    oBrush = System.Windows.Media.Brushes.Gold;
                     break;
                 case "Goldenrod":
-                    _getElement = System.Windows.Media.Brushes.Goldenrod;
+                    oBrush = System.Windows.Media.Brushes.Goldenrod;
                     break;
                 case "Gray":
-                    _getElement = System.Windows.Media.Brushes.Gray;
+                    oBrush = System.Windows.Media.Brushes.Gray;
                     break;
                 case "Green":
-                    _getElement = System.Windows.Media.Brushes.Green;
+                    oBrush = System.Windows.Media.Brushes.Green;
                     break;
                 case "GreenYellow":
-                    _getElement = System.Windows.Media.Brushes.GreenYellow;
+                    oBrush = System.Windows.Media.Brushes.GreenYellow;
                     break;
                 case "Honeydew":
-                    _getElement = System.Windows.Media.Brushes.Honeydew;
+                    oBrush = System.Windows.Media.Brushes.Honeydew;
                     break;
                 case "HotPink":
-                    _getElement = System.Windows.Media.Brushes.HotPink;
+                    oBrush = System.Windows.Media.Brushes.HotPink;
                     break;
                 case "IndianRed":
-                    _getElement = System.Windows.Media.Brushes.IndianRed;
+                    oBrush = System.Windows.Media.Brushes.IndianRed;
                     break;
                 case "Indigo":
-                    _getElement = System.Windows.Media.Brushes.Indigo;
+                    oBrush = System.Windows.Media.Brushes.Indigo;
                     break;
                 case "Ivory":
-                    _getElement = System.Windows.Media.Brushes.Ivory;
+                    oBrush = System.Windows.Media.Brushes.Ivory;
                     break;
                 case "Khaki":
-                    _getElement = System.Windows.Media.Brushes.Khaki;
+                    oBrush = System.Windows.Media.Brushes.Khaki;
                     break;
                 case "Lavender":
-                    _getElement = System.Windows.Media.Brushes.Lavender;
+                    oBrush = System.Windows.Media.Brushes.Lavender;
                     break;
                 case "LavenderBlush":
-                    _getElement = System.Windows.Media.Brushes.LavenderBlush;
+                    oBrush = System.Windows.Media.Brushes.LavenderBlush;
                     break;
                 case "LawnGreen":
-                    _getElement = System.Windows.Media.Brushes.LawnGreen;
+                    oBrush = System.Windows.Media.Brushes.LawnGreen;
                     break;
                 case "LemonChiffon":
-                    _getElement = System.Windows.Media.Brushes.LemonChiffon;
+                    oBrush = System.Windows.Media.Brushes.LemonChiffon;
                     break;
                 case "LightBlue":
-                    _getElement = System.Windows.Media.Brushes.LightBlue;
+                    oBrush = System.Windows.Media.Brushes.LightBlue;
                     break;
                 case "LightCoral":
-                    _getElement = System.Windows.Media.Brushes.LightCoral;
+                    oBrush = System.Windows.Media.Brushes.LightCoral;
                     break;
                 case "LightCyan":
-                    _getElement = System.Windows.Media.Brushes.LightCyan;
+                    oBrush = System.Windows.Media.Brushes.LightCyan;
                     break;
                 case "LightGoldenrodYellow":
-                    _getElement = System.Windows.Media.Brushes.LightGoldenrodYellow;
+                    oBrush = System.Windows.Media.Brushes.LightGoldenrodYellow;
                     break;
                 case "LightGray":
-                    _getElement = System.Windows.Media.Brushes.LightGray;
+                    oBrush = System.Windows.Media.Brushes.LightGray;
                     break;
                 case "LightGreen":
-                    _getElement = System.Windows.Media.Brushes.LightGreen;
+                    oBrush = System.Windows.Media.Brushes.LightGreen;
                     break;
                 case "LightPink":
-                    _getElement = System.Windows.Media.Brushes.LightPink;
+                    oBrush = System.Windows.Media.Brushes.LightPink;
                     break;
                 case "LightSalmon":
-                    _getElement = System.Windows.Media.Brushes.LightSalmon;
+                    oBrush = System.Windows.Media.Brushes.LightSalmon;
                     break;
                 case "LightSeaGreen":
-                    _getElement = System.Windows.Media.Brushes.LightSeaGreen;
+                    oBrush = System.Windows.Media.Brushes.LightSeaGreen;
                     break;
                 case "LightSkyBlue":
-                    _getElement = System.Windows.Media.Brushes.LightSkyBlue;
+                    oBrush = System.Windows.Media.Brushes.LightSkyBlue;
                     break;
                 case "LightSlateGray":
-                    _getElement = System.Windows.Media.Brushes.LightSlateGray;
+                    oBrush = System.Windows.Media.Brushes.LightSlateGray;
                     break;
                 case "LightSteelBlue":
-                    _getElement = System.Windows.Media.Brushes.LightSteelBlue;
+                    oBrush = System.Windows.Media.Brushes.LightSteelBlue;
                     break;
                 case "LightYellow":
-                    _getElement = System.Windows.Media.Brushes.LightYellow;
+                    oBrush = System.Windows.Media.Brushes.LightYellow;
                     break;
                 case "Lime":
-                    _getElement = System.Windows.Media.Brushes.Lime;
+                    oBrush = System.Windows.Media.Brushes.Lime;
                     break;
                 case "LimeGreen":
-                    _getElement = System.Windows.Media.Brushes.LimeGreen;
+                    oBrush = System.Windows.Media.Brushes.LimeGreen;
                     break;
                 case "Linen":
-                    _getElement = System.Windows.Media.Brushes.Linen;
+                    oBrush = System.Windows.Media.Brushes.Linen;
                     break;
                 case "Magenta":
-                    _getElement = System.Windows.Media.Brushes.Magenta;
+                    oBrush = System.Windows.Media.Brushes.Magenta;
                     break;
                 case "Maroon":
-                    _getElement = System.Windows.Media.Brushes.Maroon;
+                    oBrush = System.Windows.Media.Brushes.Maroon;
                     break;
                 case "MediumAquamarine":
-                    _getElement = System.Windows.Media.Brushes.MediumAquamarine;
+                    oBrush = System.Windows.Media.Brushes.MediumAquamarine;
                     break;
                 case "MediumBlue":
-                    _getElement = System.Windows.Media.Brushes.MediumBlue;
+                    oBrush = System.Windows.Media.Brushes.MediumBlue;
                     break;
                 case "MediumOrchid":
-                    _getElement = System.Windows.Media.Brushes.MediumOrchid;
+                    oBrush = System.Windows.Media.Brushes.MediumOrchid;
                     break;
                 case "MediumPurple":
-                    _getElement = System.Windows.Media.Brushes.MediumPurple;
+                    oBrush = System.Windows.Media.Brushes.MediumPurple;
                     break;
                 case "MediumSeaGreen":
-                    _getElement = System.Windows.Media.Brushes.MediumSeaGreen;
+                    oBrush = System.Windows.Media.Brushes.MediumSeaGreen;
                     break;
                 case "MediumSlateBlue":
-                    _getElement = System.Windows.Media.Brushes.MediumSlateBlue;
+                    oBrush = System.Windows.Media.Brushes.MediumSlateBlue;
                     break;
                 case "MediumSpringGreen":
-                    _getElement = System.Windows.Media.Brushes.MediumSpringGreen;
+                    oBrush = System.Windows.Media.Brushes.MediumSpringGreen;
                     break;
                 case "MediumTurquoise":
-                    _getElement = System.Windows.Media.Brushes.MediumTurquoise;
+                    oBrush = System.Windows.Media.Brushes.MediumTurquoise;
                     break;
                 case "MediumVioletRed":
-                    _getElement = System.Windows.Media.Brushes.MediumVioletRed;
+                    oBrush = System.Windows.Media.Brushes.MediumVioletRed;
                     break;
                 case "MidnightBlue":
-                    _getElement = System.Windows.Media.Brushes.MidnightBlue;
+                    oBrush = System.Windows.Media.Brushes.MidnightBlue;
                     break;
                 case "MintCream":
-                    _getElement = System.Windows.Media.Brushes.MintCream;
+                    oBrush = System.Windows.Media.Brushes.MintCream;
                     break;
                 case "MistyRose":
-                    _getElement = System.Windows.Media.Brushes.MistyRose;
+                    oBrush = System.Windows.Media.Brushes.MistyRose;
                     break;
                 case "Moccasin":
-                    _getElement = System.Windows.Media.Brushes.Moccasin;
+                    oBrush = System.Windows.Media.Brushes.Moccasin;
                     break;
                 case "NavajoWhite":
-                    _getElement = System.Windows.Media.Brushes.NavajoWhite;
+                    oBrush = System.Windows.Media.Brushes.NavajoWhite;
                     break;
                 case "Navy":
-                    _getElement = System.Windows.Media.Brushes.Navy;
+                    oBrush = System.Windows.Media.Brushes.Navy;
                     break;
                 case "OldLace":
-                    _getElement = System.Windows.Media.Brushes.OldLace;
+                    oBrush = System.Windows.Media.Brushes.OldLace;
                     break;
                 case "Olive":
-                    _getElement = System.Windows.Media.Brushes.Olive;
+                    oBrush = System.Windows.Media.Brushes.Olive;
                     break;
                 case "OliveDrab":
-                    _getElement = System.Windows.Media.Brushes.OliveDrab;
+                    oBrush = System.Windows.Media.Brushes.OliveDrab;
                     break;
                 case "Orange":
-                    _getElement = System.Windows.Media.Brushes.Orange;
+                    oBrush = System.Windows.Media.Brushes.Orange;
                     break;
                 case "OrangeRed":
-                    _getElement = System.Windows.Media.Brushes.OrangeRed;
+                    oBrush = System.Windows.Media.Brushes.OrangeRed;
                     break;
                 case "Orchid":
-                    _getElement = System.Windows.Media.Brushes.Orchid;
+                    oBrush = System.Windows.Media.Brushes.Orchid;
                     break;
                 case "PaleGoldenrod":
-                    _getElement = System.Windows.Media.Brushes.PaleGoldenrod;
+                    oBrush = System.Windows.Media.Brushes.PaleGoldenrod;
                     break;
                 case "PaleGreen":
-                    _getElement = System.Windows.Media.Brushes.PaleGreen;
+                    oBrush = System.Windows.Media.Brushes.PaleGreen;
                     break;
                 case "PaleTurquoise":
-                    _getElement = System.Windows.Media.Brushes.PaleTurquoise;
+                    oBrush = System.Windows.Media.Brushes.PaleTurquoise;
                     break;
                 case "PaleVioletRed":
-                    _getElement = System.Windows.Media.Brushes.PaleVioletRed;
+                    oBrush = System.Windows.Media.Brushes.PaleVioletRed;
                     break;
                 case "PapayaWhip":
-                    _getElement = System.Windows.Media.Brushes.PapayaWhip;
+                    oBrush = System.Windows.Media.Brushes.PapayaWhip;
                     break;
                 case "PeachPuff":
-                    _getElement = System.Windows.Media.Brushes.PeachPuff;
+                    oBrush = System.Windows.Media.Brushes.PeachPuff;
                     break;
                 case "Peru":
-                    _getElement = System.Windows.Media.Brushes.Peru;
+                    oBrush = System.Windows.Media.Brushes.Peru;
                     break;
                 case "Pink":
-                    _getElement = System.Windows.Media.Brushes.Pink;
+                    oBrush = System.Windows.Media.Brushes.Pink;
                     break;
                 case "Plum":
-                    _getElement = System.Windows.Media.Brushes.Plum;
+                    oBrush = System.Windows.Media.Brushes.Plum;
                     break;
                 case "PowderBlue":
-                    _getElement = System.Windows.Media.Brushes.PowderBlue;
+                    oBrush = System.Windows.Media.Brushes.PowderBlue;
                     break;
                 case "Purple":
-                    _getElement = System.Windows.Media.Brushes.Purple;
+                    oBrush = System.Windows.Media.Brushes.Purple;
                     break;
                 case "Red":
-                    _getElement = System.Windows.Media.Brushes.Red;
+                    oBrush = System.Windows.Media.Brushes.Red;
                     break;
                 case "RosyBrown":
-                    _getElement = System.Windows.Media.Brushes.RosyBrown;
+                    oBrush = System.Windows.Media.Brushes.RosyBrown;
                     break;
                 case "RoyalBlue":
-                    _getElement = System.Windows.Media.Brushes.RoyalBlue;
+                    oBrush = System.Windows.Media.Brushes.RoyalBlue;
                     break;
                 case "SaddleBrown":
-                    _getElement = System.Windows.Media.Brushes.SaddleBrown;
+                    oBrush = System.Windows.Media.Brushes.SaddleBrown;
                     break;
                 case "Salmon":
-                    _getElement = System.Windows.Media.Brushes.Salmon;
+                    oBrush = System.Windows.Media.Brushes.Salmon;
                     break;
                 case "SandyBrown":
-                    _getElement = System.Windows.Media.Brushes.SandyBrown;
+                    oBrush = System.Windows.Media.Brushes.SandyBrown;
                     break;
                 case "SeaGreen":
-                    _getElement = System.Windows.Media.Brushes.SeaGreen;
+                    oBrush = System.Windows.Media.Brushes.SeaGreen;
                     break;
                 case "SeaShell":
-                    _getElement = System.Windows.Media.Brushes.SeaShell;
+                    oBrush = System.Windows.Media.Brushes.SeaShell;
                     break;
                 case "Sienna":
-                    _getElement = System.Windows.Media.Brushes.Sienna;
+                    oBrush = System.Windows.Media.Brushes.Sienna;
                     break;
                 case "Silver":
-                    _getElement = System.Windows.Media.Brushes.Silver;
+                    oBrush = System.Windows.Media.Brushes.Silver;
                     break;
                 case "SkyBlue":
-                    _getElement = System.Windows.Media.Brushes.SkyBlue;
+                    oBrush = System.Windows.Media.Brushes.SkyBlue;
                     break;
                 case "SlateBlue":
-                    _getElement = System.Windows.Media.Brushes.SlateBlue;
+                    oBrush = System.Windows.Media.Brushes.SlateBlue;
                     break;
                 case "SlateGray":
-                    _getElement = System.Windows.Media.Brushes.SlateGray;
+                    oBrush = System.Windows.Media.Brushes.SlateGray;
                     break;
                 case "Snow":
-                    _getElement = System.Windows.Media.Brushes.Snow;
+                    oBrush = System.Windows.Media.Brushes.Snow;
                     break;
                 case "SpringGreen":
-                    _getElement = System.Windows.Media.Brushes.SpringGreen;
+                    oBrush = System.Windows.Media.Brushes.SpringGreen;
                     break;
                 case "SteelBlue":
-                    _getElement = System.Windows.Media.Brushes.SteelBlue;
+                    oBrush = System.Windows.Media.Brushes.SteelBlue;
                     break;
                 case "Tan":
-                    _getElement = System.Windows.Media.Brushes.Tan;
+                    oBrush = System.Windows.Media.Brushes.Tan;
                     break;
                 case "Teal":
-                    _getElement = System.Windows.Media.Brushes.Teal;
+                    oBrush = System.Windows.Media.Brushes.Teal;
                     break;
                 case "Thistle":
-                    _getElement = System.Windows.Media.Brushes.Thistle;
+                    oBrush = System.Windows.Media.Brushes.Thistle;
                     break;
                 case "Tomato":
-                    _getElement = System.Windows.Media.Brushes.Tomato;
+                    oBrush = System.Windows.Media.Brushes.Tomato;
                     break;
                 case "Transparent":
-                    _getElement = System.Windows.Media.Brushes.Transparent;
+                    oBrush = System.Windows.Media.Brushes.Transparent;
                     break;
                 case "Turquoise":
-                    _getElement = System.Windows.Media.Brushes.Turquoise;
+                    oBrush = System.Windows.Media.Brushes.Turquoise;
                     break;
                 case "Violet":
-                    _getElement = System.Windows.Media.Brushes.Violet;
+                    oBrush = System.Windows.Media.Brushes.Violet;
                     break;
                 case "Wheat":
-                    _getElement = System.Windows.Media.Brushes.Wheat;
+                    oBrush = System.Windows.Media.Brushes.Wheat;
                     break;
                 case "White":
-                    _getElement = System.Windows.Media.Brushes.White;
+                    oBrush = System.Windows.Media.Brushes.White;
                     break;
                 case "WhiteSmoke":
-                    _getElement = System.Windows.Media.Brushes.WhiteSmoke;
+                    oBrush = System.Windows.Media.Brushes.WhiteSmoke;
                     break;
                 case "Yellow":
-                    _getElement = System.Windows.Media.Brushes.Yellow;
+                    oBrush = System.Windows.Media.Brushes.Yellow;
                     break;
                 case "YellowGreen":
-                    _getElement = System.Windows.Media.Brushes.YellowGreen;
+                    oBrush = System.Windows.Media.Brushes.YellowGreen;
                     break;
                 default:
-                    _getElement = System.Windows.Media.Brushes.Black;
+                    oBrush = System.Windows.Media.Brushes.Black;
                     break;
             }
-            return _getElement;
+            return oBrush;
         }
 
         [System.STAThreadAttribute()]
