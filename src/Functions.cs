@@ -3316,7 +3316,7 @@ namespace RestV25PG
             DataTable oDr;
             foreach (TlOBJ I3 in Functions.gListTl) {
                 oDr = Functions.oPG.MSD(("SELECT * FROM OBJPOZ"
-                                + (Functions.gCPC + (" WHERE NAZOV=\'" + I3.NAZOV.ToString().Trim().Replace("'", "''") + "\'"))));
+                                + (Functions.gCPC + (" WHERE NAZOV=\'" + I3.NAZOV.Trim().Replace("'", "''") + "\'"))));
                 if ((oDr.Rows.Count > 0)) {
                     cT = oDr.Rows[0]["POZ"].ToString().Trim();
                 }
@@ -3622,11 +3622,11 @@ namespace RestV25PG
         public static void UlozUcetPG(string xStol, decimal xZlava, string xSpu, RestV25PG.EFoxNetLRInfo xLRI, string xTab = null)
         {
             string cDok = xLRI.DOKLAD.ToString();
-            string cUid = xLRI.RECUID.ToString().Trim();
-            string cPkp = xLRI.PKP.ToString().Trim();
-            string cOkp = xLRI.OKP.ToString().Trim();
-            string cEkDat = xLRI.DATUM.ToString().Trim();
-            string cIdT = xLRI.IDTRANSAC.ToString().Trim();
+            string cUid = xLRI.RECUID.Trim();
+            string cPkp = xLRI.PKP.Trim();
+            string cOkp = xLRI.OKP.Trim();
+            string cEkDat = xLRI.DATUM.Trim();
+            string cIdT = xLRI.IDTRANSAC.Trim();
             string cDat = ("\'" + Functions.DTOCW(DateTime.Today) + "\'");
             string cCas = Functions.Time();
             string cSuma = xLRI.SUMA.ToString("F2").Replace(",", ".");
@@ -3692,11 +3692,11 @@ namespace RestV25PG
         public static void UlozUcetPGStorno(DataTable xDt, string xStol, decimal xZlava, string xSpu, RestV25PG.EFoxNetLRInfo xLRI)
         {
             string cDok = xLRI.DOKLAD.ToString();
-            string cUid = xLRI.RECUID.ToString().Trim();
-            string cPkp = xLRI.PKP.ToString().Trim();
-            string cOkp = xLRI.OKP.ToString().Trim();
-            string cEkDat = xLRI.DATUM.ToString().Trim();
-            string cIdT = xLRI.IDTRANSAC.ToString().Trim();
+            string cUid = xLRI.RECUID.Trim();
+            string cPkp = xLRI.PKP.Trim();
+            string cOkp = xLRI.OKP.Trim();
+            string cEkDat = xLRI.DATUM.Trim();
+            string cIdT = xLRI.IDTRANSAC.Trim();
             string cDat = ("\'" + Functions.DTOCW(DateTime.Today) + "\'");
             string cCas = Functions.Time();
             string cSuma = xLRI.SUMA.ToString("F2").Replace(",", ".");
@@ -4280,11 +4280,11 @@ namespace RestV25PG
         public static void BUlozUcetPG(string xSpu, RestV25PG.EFoxNetLRInfo xLRI)
         {
             string cDok = xLRI.DOKLAD.ToString();
-            string cUid = xLRI.RECUID.ToString().Trim();
-            string cPkp = xLRI.PKP.ToString().Trim();
-            string cOkp = xLRI.OKP.ToString().Trim();
-            string cEkDat = xLRI.DATUM.ToString().Trim();
-            string cIdT = xLRI.IDTRANSAC.ToString().Trim();
+            string cUid = xLRI.RECUID.Trim();
+            string cPkp = xLRI.PKP.Trim();
+            string cOkp = xLRI.OKP.Trim();
+            string cEkDat = xLRI.DATUM.Trim();
+            string cIdT = xLRI.IDTRANSAC.Trim();
             string cDat = ("\'" + Functions.DTOCW(DateTime.Today) + "\'");
             string cCas = Functions.Time();
             string cSuma = xLRI.SUMA.ToString("F2").Replace(",", ".");
@@ -4673,7 +4673,7 @@ namespace RestV25PG
             cChar = Functions.CHR(20);
             foreach (char Ie in cPWD) {
                 nP = (nP + 1);
-                cS = (cS + ((System.Convert.ToChar(Ie) + nP).ToString() + cChar));
+                cS = (cS + ((Ie + nP).ToString() + cChar));
             }
             return cS;
         }
