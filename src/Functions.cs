@@ -4452,10 +4452,7 @@ namespace RestV25PG
         {
             if (!Functions.oPG.IsTable("ZOZGS")) {
                 Functions.oPG.ZalTab("ZOZGS", Functions.StructZOZGS(), true);
-                string cS;
-                cS = "";
-                cS = "insert into zozgs (nazitem,druh,nazchar,naznum,pozx,pozy,sirka,vyska,suma) values (\'ST-S01\',\'ST\',\'S\',1,300,300,100,100,0 )";
-                Functions.oPG.MSQ(cS);
+                Functions.oPG.MSQ("insert into zozgs (nazitem,druh,nazchar,naznum,pozx,pozy,sirka,vyska,suma) values (\'ST-S01\',\'ST\',\'S\',1,300,300,100,100,0 )");
             }
         }
 
