@@ -4640,23 +4640,23 @@ namespace RestV25PG
             dirF = FI.DirectoryName;
             string destFile;
             destFile = System.IO.Path.Combine(dirF, (nameFile + ".gz"));
-            System.IO.FileStream S = sourceFile = FI.OpenRead();
+            sourceFile = FI.OpenRead();
             try {
                 if ((((System.IO.File.GetAttributes(FI.FullName) & System.IO.FileAttributes.Hidden) != System.IO.FileAttributes.Hidden) 
                             & FI.Extension != ".gz")) {
-                    System.IO.FileStream D = destinationFile = System.IO.File.Create(destFile);
+                    destinationFile = System.IO.File.Create(destFile);
                     try {
                         using (compressionStream = new System.IO.Compression.GZipStream(destinationFile, System.IO.Compression.CompressionMode.Compress)) {
                             sourceFile.CopyTo(compressionStream);
                         }
                     }
                     finally {
-                        if ((D != null)) D.Dispose();
+                        if ((destinationFile != null)) destinationFile.Dispose();
                     }
                 }
             }
             finally {
-                if ((S != null)) S.Dispose();
+                if ((sourceFile != null)) sourceFile.Dispose();
             }
         }
 
