@@ -13,9 +13,7 @@ public static class ArrayHelper
 
   public static int LastIndex(this Array aArray)
   {
-    int num;
-    num = aArray.Length;
-    return num;
+    return aArray.Length;
   }
 
 }
