@@ -29,15 +29,14 @@ public class Send2Pos
     // Sent after the picture, and only when a picture was built.
     string Prt       = Functions.gcNr + Functions.gcNr + "\x001Bi" + Functions.gcNr + Functions.gcNr;
     Memo             = GetQR(QRName);  // returns null if the picture is missing
-    string InfoName2 = InfoName;
 
-    if (File.Exists(InfoName2))
+    if (File.Exists(InfoName))
     {
-      RawPrinterHelper.SendFileToPrinter(PrnName, InfoName2);
+      RawPrinterHelper.SendFileToPrinter(PrnName, InfoName);
     }
     else
     {
-      MessageBox.Show("File not found "+InfoName2);
+      MessageBox.Show("File not found "+InfoName);
     }
 
     // A null or empty Memo skips both the picture and Prt; the text file is still printed.
