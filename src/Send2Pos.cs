@@ -67,14 +67,14 @@ public class Send2Pos
       // ESC @ resets the printer, and ESC 3 24 sets the line feed to 24 dots so the 24-dot stripes
       // print without gaps.
       bw.Write((char)0x1B);
-      bw.Write((char)'@');
+      bw.Write('@');
       bw.Write((char)0x1B);
-      bw.Write((char)'3');
+      bw.Write('3');
       bw.Write((byte)24);
       while (offset < dt.Height) 
       {
          bw.Write((char)0x1B);
-         bw.Write((char)'*'); 
+         bw.Write('*'); 
          // Mode 33 is 24-dot double density; the width follows as low byte then high byte, e.g.
          // 570 gives 58, 2.
          bw.Write((byte)33); 
@@ -107,7 +107,7 @@ public class Send2Pos
       }
       // Restores a 30-dot line feed for the text that follows.
       bw.Write((char)0x1B);
-      bw.Write((char)'3');
+      bw.Write('3');
       bw.Write((byte)30);
       bw.Flush();
       byte[] bytes = stream.ToArray(); 
@@ -127,7 +127,7 @@ public class Send2Pos
         double multiplier = 570;
         // Scales to 570 dots wide and keeps the aspect ratio, e.g. 285x300 gives scale 2 and
         // 570x600; pixels are picked by nearest neighbour.
-        double scale = (double)(multiplier / (double)bitmap.Width);
+        double scale = (multiplier / bitmap.Width);
         int xheight = (int)(bitmap.Height * scale);
         int xwidth = (int)(bitmap.Width * scale);
         int dimensions = xwidth * xheight;
