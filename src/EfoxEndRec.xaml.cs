@@ -315,11 +315,11 @@ namespace RestV25PG
         /// </summary>
         public void UlozUcetPG(string xStol, string xSpu)
         {
-            string xFisDok = DOKLAD.Text.ToString().Trim().Replace("'", "''");
-            string xFisUID = RECUID.Text.ToString().Trim().Replace("'", "''");
-            string xFisPKP = PKP.Text.ToString().Trim().Replace("'", "''");
-            string xFisOKP = OKP.Text.ToString().Trim().Replace("'", "''");
-            string xEKD = DATUM.Text.ToString().Trim().Replace("'", "''");
+            string xFisDok = DOKLAD.Text.Trim().Replace("'", "''");
+            string xFisUID = RECUID.Text.Trim().Replace("'", "''");
+            string xFisPKP = PKP.Text.Trim().Replace("'", "''");
+            string xFisOKP = OKP.Text.Trim().Replace("'", "''");
+            string xEKD = DATUM.Text.Trim().Replace("'", "''");
             string xCT = Functions.GetCTID();
             string xDat = "'" + Functions.DTOCW(DateTime.Today) + "'";
             string xCas = Functions.Time();
