@@ -56,7 +56,7 @@ public class IniFileXS
         {
             // With no path, the file is the assembly name plus ".ini", resolved against the
             // current working directory.
-            Path = new FileInfo(IniPath ?? EXE + ".ini").FullName.ToString();
+            Path = new FileInfo(IniPath ?? EXE + ".ini").FullName;
         }
         #endregion
 
