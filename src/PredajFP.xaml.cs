@@ -399,13 +399,13 @@ namespace RestV25PG
             // characters or fewer counts as no selection.
             if (Functions.gMessage.Length > 10)
             {
-                string[] aData = Functions.gMessage.Split(Convert.ToChar(";"));
-                TOSK.Text = aData[0].ToString().Trim();
-                KOD.Text = aData[1].ToString().Trim();
-                NAZOV.Text = aData[2].ToString().Trim();
+                string[] aData = Functions.gMessage.Split(';');
+                TOSK.Text = aData[0].Trim();
+                KOD.Text = aData[1].Trim();
+                NAZOV.Text = aData[2].Trim();
                 MNOZ.Text = "1";
-                PREDAJ.Text = aData[3].ToString().Trim();
-                DAKO.Text = aData[4].ToString().Trim();
+                PREDAJ.Text = aData[3].Trim();
+                DAKO.Text = aData[4].Trim();
                 PBADVR("");
             }
         }
@@ -471,7 +471,7 @@ namespace RestV25PG
             }
             B1.SelectedIndex = B1.Items.Count - 1;
             string cTOSK = Functions.BXSW(B1, "TOSK");
-            Functions.PBSEPF(Convert.ToString(SEP.Text.Trim()), cTOSK);
+            Functions.PBSEPF(SEP.Text.Trim(), cTOSK);
             SEP.Text = "";
             NacitajPredaj();
         }
@@ -495,7 +495,7 @@ namespace RestV25PG
             {
                 return;
             }
-            if (Functions.BXSW(B1, "KOD").ToString().Trim() == "00")
+            if (Functions.BXSW(B1, "KOD").Trim() == "00")
             {
                 return;
             }
