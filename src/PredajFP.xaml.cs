@@ -385,9 +385,7 @@ namespace RestV25PG
             NacitajPredaj();
             // After the reload the last row is selected, which is the highest ID. With an empty
             // result, index -1 would throw.
-            int nCountRec = B1.Items.Count;
-            object oDx = B1.Items[nCountRec - 1];
-            B1.SelectedItem = oDx;
+            B1.SelectedItem = B1.Items[B1.Items.Count - 1];
             Functions.DoEvents();
         }
         private void PBHL_Click(object sender, RoutedEventArgs e)
