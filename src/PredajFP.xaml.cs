@@ -300,12 +300,12 @@ namespace RestV25PG
             decimal nPX;
 
             l = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM PREDAJ" + Functions.gCPC);
-            nPX = new decimal(0, 0, 0, false, 0);
+            nPX = 0;
             try
             {
                 nPX = Convert.ToDecimal(l.Rows[0][0]);
             }
-            catch { nPX = new decimal(0, 0, 0, false, 0); }
+            catch { nPX = 0; }
 
             SUMA.Content = nPX.ToString("F2");
             InitBC();
