@@ -29,11 +29,11 @@ namespace RestV25PG
         private string MVybStol()
         {
             string Result = "";
-            WVybStol oleft = new WVybStol();
-            _ = oleft.ShowDialog();
-            if (oleft.lVyber == true)
+            WVybStol oVS = new WVybStol();
+            _ = oVS.ShowDialog();
+            if (oVS.lVyber == true)
             {
-                Result = oleft.Title.ToString();
+                Result = oVS.Title.ToString();
                 Functions.gStol = Result;
                 lVybStol = true;
             }
