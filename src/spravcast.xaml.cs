@@ -20,8 +20,7 @@ namespace RestV25PG
 
             if (!Functions.oPG.IsTable("DELPOL" + cRok))
             {
-                var aStruct = Functions.StructDelPol();
-                Functions.oPG.ZalTab("DELPOL" + cRok, aStruct, true);
+                Functions.oPG.ZalTab("DELPOL" + cRok, Functions.StructDelPol(), true);
             }
         }
 
