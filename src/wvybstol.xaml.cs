@@ -24,11 +24,11 @@ namespace RestV25PG
             InitializeComponent();
 
             // Nastav nacitanie velkosti z inicky
-            Int16 e = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "HEIGHT", "0"));
-            Int16 f = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "WIDTH", "0"));
+            Int16 nHeight = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "HEIGHT", "0"));
+            Int16 nWidth = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "WIDTH", "0"));
 
-            if ( e > 0 ) { this.Height = (double) e; }
-            if ( f > 0 ) { this.Width = (double) f; }
+            if ( nHeight > 0 ) { this.Height = (double) nHeight; }
+            if ( nWidth > 0 ) { this.Width = (double) nWidth; }
             
             // Applying the saved Height and Width fires SizeChanged, so the flag is cleared again
             // so that restoring the size is not taken as a change made by the user.
