@@ -27,8 +27,8 @@ namespace RestV25PG
             Int16 nHeight = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "HEIGHT", "0"));
             Int16 nWidth = Convert.ToInt16(Functions.oIni.GetString("WVYBSTOL", "WIDTH", "0"));
 
-            if ( nHeight > 0 ) { this.Height = (double) nHeight; }
-            if ( nWidth > 0 ) { this.Width = (double) nWidth; }
+            if ( nHeight > 0 ) { this.Height = nHeight; }
+            if ( nWidth > 0 ) { this.Width = nWidth; }
             
             // Applying the saved Height and Width fires SizeChanged, so the flag is cleared again
             // so that restoring the size is not taken as a change made by the user.
@@ -263,7 +263,7 @@ namespace RestV25PG
 				{
 					c	= (Button)ob;
 		
-					string cStol =  Functions.GetNazST (c.Name.ToString().Trim()) ;
+					string cStol =  Functions.GetNazST (c.Name.Trim()) ;
 					
 					try
 					{
@@ -294,14 +294,14 @@ namespace RestV25PG
 							c.Background = Brushes.Blue;
 							c.Foreground = Brushes.White;
 
-							c.Content   = c.Name.ToString().Trim() + " " + nSuma.ToString("N2");
+							c.Content   = c.Name.Trim() + " " + nSuma.ToString("N2");
 							c.FontSize  = 10;
 						}
 						else
 						{
 							c.Background = Brushes.White;
 							c.Foreground = Brushes.Black;
-							c.Content   = c.Name.ToString().Trim();
+							c.Content   = c.Name.Trim();
 						}
 					}
 					catch
