@@ -15,7 +15,7 @@ namespace RestV25PG
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            string cStol = Title.ToString().Trim().Substring(0, 8);
+            string cStol = Title.Trim().Substring(0, 8);
             cUloz = "";
 
             if (cStol.Length > 0)
@@ -50,7 +50,7 @@ namespace RestV25PG
 
         private void PBSA_Click(object sender, RoutedEventArgs e)
         {
-            string cStol = Title.ToString().Trim();
+            string cStol = Title.Trim();
             if (cStol.Length > 0)
             {
                 cUloz = "A";
