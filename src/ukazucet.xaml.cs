@@ -211,20 +211,20 @@ namespace RestV25PG
         private void NacitajPUCET()
         {
             DataTable dt;
-            decimal cspolu1 = 0;
-            decimal csumA = 0;
+            decimal nSpolu = 0;
+            decimal nSuma = 0;
             // SUM over an empty table returns NULL, which becomes an empty string here. The total
             // then shows "0" instead of failing to convert.
             dt = Functions.oPG.MSD("SELECT SUM(MNOZ * PREDAJ) FROM  PUCET" + Functions.gnKlient.ToString().Trim());
             if (dt.Rows[0][0].ToString().Trim().Length > 0)
             {
-                csumA = Convert.ToDecimal(dt.Rows[0][0]);
-                this.CSUMA.Content = csumA.ToString("N2");
+                nSuma = Convert.ToDecimal(dt.Rows[0][0]);
+                this.CSUMA.Content = nSuma.ToString("N2");
             }
             else
             {
                 this.CSUMA.Content = "0";
-                csumA = 0;
+                nSuma = 0;
             }
 
             // The grid columns are set by position below, so the order of this SELECT must stay in
@@ -248,9 +248,9 @@ namespace RestV25PG
             this.B1.Columns[6].Width = 70;
             foreach (DataRow row in dt.Rows)
             {
-                decimal cmnoz = Convert.ToDecimal(row["MNOZ"]);
-                decimal cpredaj = Convert.ToDecimal(row["PREDAJ"]);
-                cspolu1 = cspolu1 + cmnoz * cpredaj;
+                decimal nMnoz = Convert.ToDecimal(row["MNOZ"]);
+                decimal nPredaj = Convert.ToDecimal(row["PREDAJ"]);
+                nSpolu = nSpolu + nMnoz * nPredaj;
             }
         }
 
