@@ -399,8 +399,8 @@ namespace RestV25PG
             DataTable DB = (B2.ItemsSource as DataView).ToTable();
             string lcNzTab = "PUCET" + Functions.gnKlient.ToString().Trim();
             string lcSql, lcDatum, lcCas, lcOkruh, lcKod, lcNazov;
-            decimal nHmota, nSkup, nCena, nSucet = 0.00m;
-            string cMJ, cOslo = "OU";
+            decimal nDako, nDph, nCena, nSucet = 0.00m;
+            string cMJ, cOU = "OU";
             string lcSelVyr = "DATUM,CAS,TOSK,KOD,NAZOV,MNOZ,PREDAJ,DAKO,MJ,STOL,OSUCET";
                 DB.Columns.Add(new DataColumn("MJ", typeof(string)));
                 DB.Columns.Add(new DataColumn("OID", typeof(int)));
@@ -410,8 +410,8 @@ namespace RestV25PG
             lcOkruh = DB.Rows[0]["TOSK"].ToString();
             lcKod = DB.Rows[0]["KOD"].ToString();
             lcNazov = DB.Rows[0]["NAZOV"].ToString();
-            nHmota = Convert.ToDecimal(DB.Rows[0]["DAKO"]);
-            nSkup = nHmota * 100 - 100;
+            nDako = Convert.ToDecimal(DB.Rows[0]["DAKO"]);
+            nDph = nDako * 100 - 100;
             nCena = Convert.ToDecimal(DB.Rows[0]["PREDAJ"]);
             cMJ = DB.Rows[0]["MJ"].ToString();
             lcDatum = "'" + Functions.DTOCW(Convert.ToDateTime(DB.Rows[0]["DATUM"])) + "'";
@@ -426,16 +426,16 @@ namespace RestV25PG
                 {
                     lcSql = "INSERT INTO "+lcNzTab+" ("+lcSelVyr+") VALUES ("
                         + lcDatum + "," + lcCas + ",'" + lcOkruh + "','" + lcKod + "','"
-                        + lcNazov.Replace("'", "''") + "'," + nSucet.ToString("F2").Replace(",",".") + "," + nCena.ToString("F2").Replace(",",".") + "," + nSkup.ToString("F2").Replace(",", ".") 
-                        + ",'" + cMJ + "','" + cOslo + "')";
+                        + lcNazov.Replace("'", "''") + "'," + nSucet.ToString("F2").Replace(",",".") + "," + nCena.ToString("F2").Replace(",",".") + "," + nDph.ToString("F2").Replace(",", ".") 
+                        + ",'" + cMJ + "','" + cOU + "')";
                     Functions.oPG.MSQ(lcSql);
                     lcDatum = "'" + Functions.DTOCW(Convert.ToDateTime(oRow["DATUM"])) + "'";
                     lcCas = "'" + oRow["CAS"].ToString() + "'";
                     lcOkruh = oRow["TOSK"].ToString();
                     lcKod = oRow["KOD"].ToString();
                     lcNazov = oRow["NAZOV"].ToString();
-                    nHmota = Convert.ToDecimal(oRow["DAKO"]);
-                    nSkup = nHmota * 100 - 100;
+                    nDako = Convert.ToDecimal(oRow["DAKO"]);
+                    nDph = nDako * 100 - 100;
                     nCena = Convert.ToDecimal(oRow["PREDAJ"]);
                     cMJ = oRow["MJ"].ToString();
                     nSucet = Convert.ToDecimal(oRow["MNOZ"]);
@@ -443,8 +443,8 @@ namespace RestV25PG
             }
             lcSql = "INSERT INTO " + lcNzTab + " (" + lcSelVyr + ") VALUES ("
                         + lcDatum + "," + lcCas + ",'" + lcOkruh + "','" + lcKod + "','"
-                        + lcNazov.Replace("'", "''") + "'," + nSucet.ToString("F2").Replace(",", ".") + "," + nCena.ToString("F2").Replace(",", ".") + "," + nSkup.ToString("F2").Replace(",", ".")
-                        + ",'" + cMJ + "','" + cOslo + "')";
+                        + lcNazov.Replace("'", "''") + "'," + nSucet.ToString("F2").Replace(",", ".") + "," + nCena.ToString("F2").Replace(",", ".") + "," + nDph.ToString("F2").Replace(",", ".")
+                        + ",'" + cMJ + "','" + cOU + "')";
             Functions.oPG.MSQ(lcSql);
 
         }
