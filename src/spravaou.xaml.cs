@@ -351,8 +351,8 @@ namespace RestV25PG
             { return; }
             if (CBDU.IsChecked == true)
             {
-                DelenyUcetOU oObch = new DelenyUcetOU(NAZOU.Content.ToString());
-                oObch.ShowDialog();
+                DelenyUcetOU oDUOU = new DelenyUcetOU(NAZOU.Content.ToString());
+                oDUOU.ShowDialog();
                 DataTable DT;
                 DT = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM " + NAZOU.Content.ToString());
                 decimal nSuma;
