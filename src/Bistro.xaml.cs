@@ -136,10 +136,10 @@ namespace RestV25PG
         private void NacitajB()
         {
             string cDt = Functions.DTOCW(DateTime.Today);
-            string CBFI = Functions.oIni.GetString("BISTRO", "FILTER", "");
+            string cFilter = Functions.oIni.GetString("BISTRO", "FILTER", "");
             string query1 = "select id,datum,cas,cisobj,suma,zakaznik,adresa,poznamka,telefon,poz1 from bistro " +
                     " where datum='" + cDt + "'order by id";
-            if (CBFI == "A")
+            if (cFilter == "A")
             {
                 query1 = "select id,datum,cas,cisobj,suma,zakaznik,adresa,poznamka,telefon,poz1 from bistro " +
                     " where datum='" + cDt + "' and  poz1 is null order by id";
