@@ -29,11 +29,11 @@ namespace RestV25PG
         private string MVybStol()
         {
             string Result = "";
-            WVybStol oleft = new WVybStol();
-            _ = oleft.ShowDialog();
-            if (oleft.lVyber == true)
+            WVybStol oVS = new WVybStol();
+            _ = oVS.ShowDialog();
+            if (oVS.lVyber == true)
             {
-                Result = oleft.Title.ToString();
+                Result = oVS.Title.ToString();
                 Functions.gStol = Result;
                 lVybStol = true;
             }
@@ -300,12 +300,12 @@ namespace RestV25PG
             decimal nPX;
 
             l = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM PREDAJ" + Functions.gCPC);
-            nPX = new decimal(0, 0, 0, false, 0);
+            nPX = 0;
             try
             {
                 nPX = Convert.ToDecimal(l.Rows[0][0]);
             }
-            catch { nPX = new decimal(0, 0, 0, false, 0); }
+            catch { nPX = 0; }
 
             SUMA.Content = nPX.ToString("F2");
             InitBC();
@@ -385,9 +385,7 @@ namespace RestV25PG
             NacitajPredaj();
             // After the reload the last row is selected, which is the highest ID. With an empty
             // result, index -1 would throw.
-            int nCountRec = B1.Items.Count;
-            object oDx = B1.Items[nCountRec - 1];
-            B1.SelectedItem = oDx;
+            B1.SelectedItem = B1.Items[B1.Items.Count - 1];
             Functions.DoEvents();
         }
         private void PBHL_Click(object sender, RoutedEventArgs e)
@@ -399,13 +397,13 @@ namespace RestV25PG
             // characters or fewer counts as no selection.
             if (Functions.gMessage.Length > 10)
             {
-                string[] aData = Functions.gMessage.Split(Convert.ToChar(";"));
-                TOSK.Text = aData[0].ToString().Trim();
-                KOD.Text = aData[1].ToString().Trim();
-                NAZOV.Text = aData[2].ToString().Trim();
+                string[] aData = Functions.gMessage.Split(';');
+                TOSK.Text = aData[0].Trim();
+                KOD.Text = aData[1].Trim();
+                NAZOV.Text = aData[2].Trim();
                 MNOZ.Text = "1";
-                PREDAJ.Text = aData[3].ToString().Trim();
-                DAKO.Text = aData[4].ToString().Trim();
+                PREDAJ.Text = aData[3].Trim();
+                DAKO.Text = aData[4].Trim();
                 PBADVR("");
             }
         }
@@ -471,7 +469,7 @@ namespace RestV25PG
             }
             B1.SelectedIndex = B1.Items.Count - 1;
             string cTOSK = Functions.BXSW(B1, "TOSK");
-            Functions.PBSEPF(Convert.ToString(SEP.Text.Trim()), cTOSK);
+            Functions.PBSEPF(SEP.Text.Trim(), cTOSK);
             SEP.Text = "";
             NacitajPredaj();
         }
@@ -495,7 +493,7 @@ namespace RestV25PG
             {
                 return;
             }
-            if (Functions.BXSW(B1, "KOD").ToString().Trim() == "00")
+            if (Functions.BXSW(B1, "KOD").Trim() == "00")
             {
                 return;
             }
