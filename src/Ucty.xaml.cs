@@ -497,7 +497,7 @@ namespace RestV25PG
 			string cDoklad;
 			string cFisUID;
 			string cDatDok;
-			string cDaleko;
+			string cRok;
 
 
 			cDoklad=Functions.BXSW(B1, "ID");
@@ -509,9 +509,9 @@ namespace RestV25PG
 			cDatDok=Functions.BXSW(B1, "DATUM");
 
 			// The last four characters of DATUM are passed on and are assumed to be the year.
-			cDaleko=Functions.Right(cDatDok, 4);
+			cRok=Functions.Right(cDatDok, 4);
 
-			KopiaUctu oFx=new KopiaUctu(cFisUID, cDaleko);
+			KopiaUctu oFx=new KopiaUctu(cFisUID, cRok);
 			oFx.ShowDialog();
 
 
