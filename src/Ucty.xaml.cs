@@ -698,11 +698,11 @@ namespace RestV25PG
 			RawPrinterHelper.SendFileToPrinter(cPrinter, Functions.gWD+"PDBUCET.TXT");
 
 
-			string cqq="          "+nSpolu.ToString("F2");
+			string cSum="          "+nSpolu.ToString("F2");
 
 			// QR payload: date, then HH:MM, then the total right-aligned in 8 characters. With
 			// "12.50" this gives "   12.50".
-			string cin=cDatDok+cCasDok.Substring(0, 5)+Functions.Right(cqq, 8)+c13+" InfDoklad"+c13;
+			string cin=cDatDok+cCasDok.Substring(0, 5)+Functions.Right(cSum, 8)+c13+" InfDoklad"+c13;
 
 			string cT="OKP-"+Functions.gTID;
 
