@@ -133,7 +133,7 @@ namespace Rest24PGBC
     {
       string     xDokl          = "";
       DataTable  xODT;
-      string     PropWin        = "";
+      string     cUID           = "";
       string     Fld            = "";
 
       // SelectedIndex is -1 while the list is replaced or cleared.
@@ -178,31 +178,31 @@ namespace Rest24PGBC
       }
       else
       {
-        PropWin = Functions.BXSW(B1, "FISUID");  
+        cUID = Functions.BXSW(B1, "FISUID");  
         // A FISUID shorter than 30 chars is treated as absent, and IDTRANSAC is used instead.
-        if (PropWin.Length < 30)
+        if (cUID.Length < 30)
         {
-          PropWin = Functions.BXSW(B1, "IDTRANSAC");  
+          cUID = Functions.BXSW(B1, "IDTRANSAC");  
           Fld = " IDTRANSAC="; 
         }
         else
         Fld = " FISUID="; 
-        string PropWinQ = PropWin.Replace("'", "''");
-        xODT = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD FROM "+xZuct +" WHERE "+Fld+ "'"+PropWinQ+"'");
+        string cUIDSql = cUID.Replace("'", "''");
+        xODT = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD FROM "+xZuct +" WHERE "+Fld+ "'"+cUIDSql+"'");
         if (xODT.Rows.Count > 0)
         {
          B2.ItemsSource = xODT.DefaultView;
-         DataTable DA = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM "+xZuct +" WHERE "+Fld+ "'"+PropWinQ+"'");
+         DataTable DA = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM "+xZuct +" WHERE "+Fld+ "'"+cUIDSql+"'");
          SUM1.Text = DA.Rows[0][0].ToString().Trim();
         }
-        xODT = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD FROM "+xZopr +" WHERE "+Fld+ "'"+PropWinQ+"'");
+        xODT = Functions.oPG.MSD("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ,TOSK,KOD FROM "+xZopr +" WHERE "+Fld+ "'"+cUIDSql+"'");
         if (xODT.Rows.Count > 0)
         {
          B21.ItemsSource = xODT.DefaultView;
-         DataTable DA = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM "+xZopr +" WHERE "+Fld+ "'"+PropWinQ+"'");
+         DataTable DA = Functions.oPG.MSD("SELECT SUM(MNOZ*PREDAJ) FROM "+xZopr +" WHERE "+Fld+ "'"+cUIDSql+"'");
          SUM2.Text = DA.Rows[0][0].ToString().Trim();
         }
-        CUID.Text = PropWin;
+        CUID.Text = cUID;
       }
     }
 
