@@ -640,7 +640,7 @@ namespace RestV25PG
 
 				cNas=cNas+Functions.UniTo852(rR["NAZOV"].ToString().Trim()).PadRight(40)+c13;
 
-				cNas=cNas+cMnoz+("* "+cText2).ToString().PadLeft(15);
+				cNas=cNas+cMnoz+("* "+cText2).PadLeft(15);
 
 				cNas=cNas+cText.PadLeft(9)+" "+c13;
 
@@ -751,8 +751,8 @@ namespace RestV25PG
 
 			string cFIsDok=gEKInfo.DOKLAD.ToString().Trim().Replace("'", "''");
 			string cFisUid=gEKInfo.RECUID.Trim().Replace("'", "''");
-			string cFisOKP=gEKInfo.OKP.ToString().Trim().Replace("'", "''");
-			string cFISPKP=gEKInfo.DATUM.ToString().Trim().Replace("'", "''");
+			string cFisOKP=gEKInfo.OKP.Trim().Replace("'", "''");
+			string cFISPKP=gEKInfo.DATUM.Trim().Replace("'", "''");
 
 			string cIDT=gEKInfo.IDTRANSAC.Trim().Replace("'", "''");
 
