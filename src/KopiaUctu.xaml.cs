@@ -46,8 +46,7 @@ namespace RestV25PG
                 output = Functions.UniTo852(tHR1 + CRET + tHR2 + CRET + tHR3) + CRET + Functions.gcNr;
             }
 
-            string idTransac = oDt.Rows[0]["IDTRANSAC"].ToString();
-            string cOut = output + CRET + "             " +idTransac + CRET;
+            string cOut = output + CRET + "             " + oDt.Rows[0]["IDTRANSAC"].ToString() + CRET;
             decimal SSuma = 0;
             decimal tSum = 0;
             string OddelovacN = "******************************************";
