@@ -609,9 +609,7 @@ namespace RestV25PG
 			string cIdTr=Functions.gTID.PadLeft(26);
 
 			if (File.Exists(Functions.gWD+"PDBUCETH.TXT")) {
-				string cH1=File.ReadAllText(Functions.gWD+"PDBUCETH.TXT");
-
-				cH3=Functions.UniTo852(cH1)+Functions.gcNr+cIdTr+Functions.gcNr;
+				cH3=Functions.UniTo852(File.ReadAllText(Functions.gWD+"PDBUCETH.TXT"))+Functions.gcNr+cIdTr+Functions.gcNr;
 
 			} else {
 
