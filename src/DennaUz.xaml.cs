@@ -38,8 +38,7 @@ namespace RestV25PG
             {
                 WShowData wData = new WShowData(Dt);
                 wData.ShowDialog();
-                string sret = Functions.TextBoxAN("", "Opravit sumu v zozname uctov?");
-                if (sret == "Ano")
+                if (Functions.TextBoxAN("", "Opravit sumu v zozname uctov?") == "Ano")
                 {
                     foreach (DataRow row in Dt.Rows)
                     {
