@@ -497,7 +497,7 @@ namespace RestV25PG
 			string cDoklad;
 			string cFisUID;
 			string cDatDok;
-			string cDaleko;
+			string cRok;
 
 
 			cDoklad=Functions.BXSW(B1, "ID");
@@ -509,9 +509,9 @@ namespace RestV25PG
 			cDatDok=Functions.BXSW(B1, "DATUM");
 
 			// The last four characters of DATUM are passed on and are assumed to be the year.
-			cDaleko=Functions.Right(cDatDok, 4);
+			cRok=Functions.Right(cDatDok, 4);
 
-			KopiaUctu oFx=new KopiaUctu(cFisUID, cDaleko);
+			KopiaUctu oFx=new KopiaUctu(cFisUID, cRok);
 			oFx.ShowDialog();
 
 
@@ -609,9 +609,7 @@ namespace RestV25PG
 			string cIdTr=Functions.gTID.PadLeft(26);
 
 			if (File.Exists(Functions.gWD+"PDBUCETH.TXT")) {
-				string cH1=File.ReadAllText(Functions.gWD+"PDBUCETH.TXT");
-
-				cH3=Functions.UniTo852(cH1)+Functions.gcNr+cIdTr+Functions.gcNr;
+				cH3=Functions.UniTo852(File.ReadAllText(Functions.gWD+"PDBUCETH.TXT"))+Functions.gcNr+cIdTr+Functions.gcNr;
 
 			} else {
 
@@ -640,7 +638,7 @@ namespace RestV25PG
 
 				cNas=cNas+Functions.UniTo852(rR["NAZOV"].ToString().Trim()).PadRight(40)+c13;
 
-				cNas=cNas+cMnoz+("* "+cText2).ToString().PadLeft(15);
+				cNas=cNas+cMnoz+("* "+cText2).PadLeft(15);
 
 				cNas=cNas+cText.PadLeft(9)+" "+c13;
 
@@ -698,11 +696,11 @@ namespace RestV25PG
 			RawPrinterHelper.SendFileToPrinter(cPrinter, Functions.gWD+"PDBUCET.TXT");
 
 
-			string cqq="          "+nSpolu.ToString("F2");
+			string cSum="          "+nSpolu.ToString("F2");
 
 			// QR payload: date, then HH:MM, then the total right-aligned in 8 characters. With
 			// "12.50" this gives "   12.50".
-			string cin=cDatDok+cCasDok.Substring(0, 5)+Functions.Right(cqq, 8)+c13+" InfDoklad"+c13;
+			string cin=cDatDok+cCasDok.Substring(0, 5)+Functions.Right(cSum, 8)+c13+" InfDoklad"+c13;
 
 			string cT="OKP-"+Functions.gTID;
 
@@ -751,8 +749,8 @@ namespace RestV25PG
 
 			string cFIsDok=gEKInfo.DOKLAD.ToString().Trim().Replace("'", "''");
 			string cFisUid=gEKInfo.RECUID.Trim().Replace("'", "''");
-			string cFisOKP=gEKInfo.OKP.ToString().Trim().Replace("'", "''");
-			string cFISPKP=gEKInfo.DATUM.ToString().Trim().Replace("'", "''");
+			string cFisOKP=gEKInfo.OKP.Trim().Replace("'", "''");
+			string cFISPKP=gEKInfo.DATUM.Trim().Replace("'", "''");
 
 			string cIDT=gEKInfo.IDTRANSAC.Trim().Replace("'", "''");
 
