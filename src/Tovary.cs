@@ -52,7 +52,7 @@ namespace RestV25PG
                 MessageBox.Show("Nie su zname hladiny DPH.");
                 vr = ";;;;;;";
             }
-            aVR = vr.Split(Convert.ToChar(";"));
+            aVR = vr.Split(';');
         }
 
         private void NacitajTSK()
@@ -425,7 +425,7 @@ namespace RestV25PG
             new FindTov().ShowDialog();
             if (Functions.gMessage.Length > 5)
             {
-                string[] gm = Functions.gMessage.Split(Convert.ToChar(";"));
+                string[] gm = Functions.gMessage.Split(';');
                 Functions.CBFindW(TSK, gm[0]);
                 int i = 0;
                 object it;

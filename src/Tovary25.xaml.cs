@@ -60,7 +60,7 @@ namespace RestV25PG
             }
             // The split list feeds the rate check in PBOK_Click. With no configured rates the
             // default holds only empty entries, so every save is rejected until rates are set.
-            aVR = s.Split(Convert.ToChar(";"));
+            aVR = s.Split(';');
         }
 
 
@@ -571,7 +571,7 @@ namespace RestV25PG
 
             if (Functions.gMessage.Length > 5)
             {
-                string[] aT = Functions.gMessage.Split(Convert.ToChar(";"));
+                string[] aT = Functions.gMessage.Split(';');
 
                 Functions.CBFindW(TSK, aT[0]);
                 int nR = 0;
@@ -699,7 +699,7 @@ namespace RestV25PG
             {
                 // from config
                 String sVR = Functions.oIni.GetString("EFOX", "VATRATES", "");
-                String[] aVR = sVR.Split(Convert.ToChar(";"));
+                String[] aVR = sVR.Split(';');
                 oT = new List<EFoxSW.EFoxVatRates>();
 
                 foreach (String sIT in aVR)

@@ -51,7 +51,7 @@ namespace RestV25PG
                 else
                 {
                     // Only the first "=" separates the name; a value may contain "=" itself.
-                    pole = lines.Split(new char[] { Convert.ToChar("=") }, 2);
+                    pole = lines.Split(new char[] { '=' }, 2);
                     row = dt.NewRow();
                     row["SEKCIA"] = cNazov;
                     row["NAZOV"] = pole[0];

@@ -98,7 +98,7 @@ namespace RestV25PG {
         /// </summary>
         private void PBVT_Click(object sender, RoutedEventArgs e) {
             string lcVal = Functions.GetPrinters();
-            string[] lcT = lcVal.Split(Convert.ToChar(";"));
+            string[] lcT = lcVal.Split(';');
             foreach (var lcItem in lcT) {
                 CBPRN.Items.Add(lcItem);
             }
