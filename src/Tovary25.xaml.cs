@@ -627,7 +627,7 @@ namespace RestV25PG
             Boolean bFOUND = false;
             String sERRMSG = "";
 
-            PB1.Maximum = (double)oT.Rows.Count;
+            PB1.Maximum = oT.Rows.Count;
             PB1.Value = 0;
 
 
