@@ -76,8 +76,7 @@ namespace RestV25PG
                     }
                 }
                 // IsChecked.Value assumes the check box is never in the indeterminate state.
-                bool RUSessl = CBSSL.IsChecked.Value;
-                oNpgb.UseSslStream = RUSessl;
+                oNpgb.UseSslStream = CBSSL.IsChecked.Value;
                 // The 300 only reaches the builder through a successful parse; an empty field
                 // leaves the builder's default timeout.
                 int MCTimeout = 300;
@@ -88,8 +87,7 @@ namespace RestV25PG
                         oNpgb.CommandTimeout = MCTimeout;
                     }
                 }
-                bool RPooling = CBPOO.IsChecked.Value;
-                oNpgb.Pooling = RPooling;
+                oNpgb.Pooling = CBPOO.IsChecked.Value;
 
                 String connString = oNpgb.ToString();
 
