@@ -137,7 +137,6 @@ namespace RestV25PG
             string cSQL = "";
             string NS = "N";
             string VV = "";
-            string POPUST = "";
             decimal cDAKO = 1;
             string CIAR = BARCODE.Text.Trim().Replace("'", "''");
             string JM = "A";
@@ -199,8 +198,7 @@ namespace RestV25PG
             DataTable DK;
             if (id == string.Empty || id.Length == 0) // new item  new PB
             {
-                POPUST = Functions.Right("0" + KOD.Text.Trim(), 2);
-                KOD.Text = POPUST;
+                KOD.Text = Functions.Right("0" + KOD.Text.Trim(), 2);
                 cSQL = "SELECT TOSK,KOD,NAZOV FROM TOVAR WHERE TOSK='" + TOSK.Text.Trim().Replace("'", "''") +
                     "' AND KOD='" + KOD.Text.Trim().Replace("'", "''") + "'";
                 DK = Functions.oPG.MSD(cSQL);

@@ -179,7 +179,6 @@ namespace RestV25PG
             String sSQL = "";
             String sND = "N";
             String sZLAVA = "";
-            String sREST = "";
             Decimal nDA = 1;
             String sBARCODE = BARCODE.Text.Trim();
             String sMJ = "A";
@@ -260,8 +259,7 @@ namespace RestV25PG
             if (sID == "" || sID.Length == 0) {
                 // Takes the last two characters of "0" + code: "7" becomes "07", "123" becomes
                 // "23".
-                sREST = Functions.Right("0" + KOD.Text.Trim(), 2);
-                KOD.Text = sREST;
+                KOD.Text = Functions.Right("0" + KOD.Text.Trim(), 2);
 
                 sSQL = "SELECT TOSK,KOD,NAZOV FROM TOVAR WHERE TOSK='" + TOSK.Text.Trim().Replace("'", "''") + "' " +
                        "AND KOD='" + KOD.Text.Trim().Replace("'", "''") + "'";
