@@ -186,8 +186,7 @@ namespace RestV25PG
         /// </summary>
         private void KOD_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            bool bIsNumber = false;
-            if (char.IsDigit(e.Text, e.Text.Length - 1) || bIsNumber)
+            if (char.IsDigit(e.Text, e.Text.Length - 1))
                 return;
             e.Handled = true;
         }
