@@ -52,7 +52,7 @@ namespace RestV25PG
                 MessageBox.Show("Nie su zname hladiny DPH.");
                 vr = ";;;;;;";
             }
-            aVR = vr.Split(Convert.ToChar(";"));
+            aVR = vr.Split(';');
         }
 
         private void NacitajTSK()
@@ -137,7 +137,6 @@ namespace RestV25PG
             string cSQL = "";
             string NS = "N";
             string VV = "";
-            string POPUST = "";
             decimal cDAKO = 1;
             string CIAR = BARCODE.Text.Trim().Replace("'", "''");
             string JM = "A";
@@ -199,8 +198,7 @@ namespace RestV25PG
             DataTable DK;
             if (id == string.Empty || id.Length == 0) // new item  new PB
             {
-                POPUST = Functions.Right("0" + KOD.Text.Trim(), 2);
-                KOD.Text = POPUST;
+                KOD.Text = Functions.Right("0" + KOD.Text.Trim(), 2);
                 cSQL = "SELECT TOSK,KOD,NAZOV FROM TOVAR WHERE TOSK='" + TOSK.Text.Trim().Replace("'", "''") +
                     "' AND KOD='" + KOD.Text.Trim().Replace("'", "''") + "'";
                 DK = Functions.oPG.MSD(cSQL);
@@ -425,7 +423,7 @@ namespace RestV25PG
             new FindTov().ShowDialog();
             if (Functions.gMessage.Length > 5)
             {
-                string[] gm = Functions.gMessage.Split(Convert.ToChar(";"));
+                string[] gm = Functions.gMessage.Split(';');
                 Functions.CBFindW(TSK, gm[0]);
                 int i = 0;
                 object it;

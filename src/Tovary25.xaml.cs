@@ -60,7 +60,7 @@ namespace RestV25PG
             }
             // The split list feeds the rate check in PBOK_Click. With no configured rates the
             // default holds only empty entries, so every save is rejected until rates are set.
-            aVR = s.Split(Convert.ToChar(";"));
+            aVR = s.Split(';');
         }
 
 
@@ -179,7 +179,6 @@ namespace RestV25PG
             String sSQL = "";
             String sND = "N";
             String sZLAVA = "";
-            String sREST = "";
             Decimal nDA = 1;
             String sBARCODE = BARCODE.Text.Trim();
             String sMJ = "A";
@@ -260,8 +259,7 @@ namespace RestV25PG
             if (sID == "" || sID.Length == 0) {
                 // Takes the last two characters of "0" + code: "7" becomes "07", "123" becomes
                 // "23".
-                sREST = Functions.Right("0" + KOD.Text.Trim(), 2);
-                KOD.Text = sREST;
+                KOD.Text = Functions.Right("0" + KOD.Text.Trim(), 2);
 
                 sSQL = "SELECT TOSK,KOD,NAZOV FROM TOVAR WHERE TOSK='" + TOSK.Text.Trim().Replace("'", "''") + "' " +
                        "AND KOD='" + KOD.Text.Trim().Replace("'", "''") + "'";
@@ -571,7 +569,7 @@ namespace RestV25PG
 
             if (Functions.gMessage.Length > 5)
             {
-                string[] aT = Functions.gMessage.Split(Convert.ToChar(";"));
+                string[] aT = Functions.gMessage.Split(';');
 
                 Functions.CBFindW(TSK, aT[0]);
                 int nR = 0;
@@ -627,7 +625,7 @@ namespace RestV25PG
             Boolean bFOUND = false;
             String sERRMSG = "";
 
-            PB1.Maximum = (double)oT.Rows.Count;
+            PB1.Maximum = oT.Rows.Count;
             PB1.Value = 0;
 
 
@@ -699,7 +697,7 @@ namespace RestV25PG
             {
                 // from config
                 String sVR = Functions.oIni.GetString("EFOX", "VATRATES", "");
-                String[] aVR = sVR.Split(Convert.ToChar(";"));
+                String[] aVR = sVR.Split(';');
                 oT = new List<EFoxSW.EFoxVatRates>();
 
                 foreach (String sIT in aVR)
