@@ -750,7 +750,7 @@ namespace RestV25PG
 			string cFIsDok=gEKInfo.DOKLAD.ToString().Trim().Replace("'", "''");
 			string cFisUid=gEKInfo.RECUID.Trim().Replace("'", "''");
 			string cFisOKP=gEKInfo.OKP.Trim().Replace("'", "''");
-			string cFISPKP=gEKInfo.DATUM.Trim().Replace("'", "''");
+			string cEkDat=gEKInfo.DATUM.Trim().Replace("'", "''");
 
 			string cIDT=gEKInfo.IDTRANSAC.Trim().Replace("'", "''");
 
@@ -765,7 +765,7 @@ namespace RestV25PG
 
 			string cKODOKL="";
 
-			Functions.oPG.MSQ("INSERT INTO UCTY"+cR+" (FISDOK,DATUM,CAS,SUMA,SPUHR,FISUID,EKASADAT,FISOKP,IDTRANSAC) VALUES ('"+cFIsDok+"',"+cDatum+","+cCas+","+cSuma+",'S','"+cFisUid+"','"+cFISPKP+"','"+cFisOKP+"','"+cIDT+"')");
+			Functions.oPG.MSQ("INSERT INTO UCTY"+cR+" (FISDOK,DATUM,CAS,SUMA,SPUHR,FISUID,EKASADAT,FISOKP,IDTRANSAC) VALUES ('"+cFIsDok+"',"+cDatum+","+cCas+","+cSuma+",'S','"+cFisUid+"','"+cEkDat+"','"+cFisOKP+"','"+cIDT+"')");
 
 			// MAX(ID) is read right after the insert and used as DOKLAD of the storno items.
 			DataTable tab=Functions.oPG.MSD("SELECT MAX(ID) FROM UCTY"+cR);
