@@ -48,23 +48,23 @@ namespace Rest24PGBC
     /// <param name="e">RoutedEventArgs.</param>
     private void PBOK_Click(object sender, RoutedEventArgs e)
     {
-      string YearInde;
+      string cRok;
       // The year of the chosen date selects the yearly tables; Window_Loaded sets today so a date
       // is present.
-      YearInde    = D1.SelectedDate.Value.Year.ToString();
-      DataTable D = Functions.oPG.MSD("SELECT ID FROM UCTY"+YearInde);
-      xUcty       = "UCTY"+YearInde;  
-      xZopr       = "ZOPR"+YearInde;
-      xZuct       = "ZUCT"+YearInde;
+      cRok        = D1.SelectedDate.Value.Year.ToString();
+      DataTable D = Functions.oPG.MSD("SELECT ID FROM UCTY"+cRok);
+      xUcty       = "UCTY"+cRok;  
+      xZopr       = "ZOPR"+cRok;
+      xZuct       = "ZUCT"+cRok;
       // Falls back to the K tables only when UCTY<year> has no rows and UCTYK<year> exists; all
       // three names switch together so the items come from matching tables.
       if (D.Rows.Count == 0)
       {
-         if (Functions.oPG.IsTable("UCTYK"+YearInde))
+         if (Functions.oPG.IsTable("UCTYK"+cRok))
          {
-           xUcty = "UCTYK"+YearInde;  
-           xZopr = "ZOPRK"+YearInde;
-           xZuct = "ZUCTK"+YearInde;
+           xUcty = "UCTYK"+cRok;  
+           xZopr = "ZOPRK"+cRok;
+           xZuct = "ZUCTK"+cRok;
          }
       }
       D = null;
