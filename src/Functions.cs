@@ -4419,25 +4419,25 @@ namespace RestV25PG
 
         public static void TestDTSetup()
         {
-            string cStmtDt;
+            string cTabDt;
             DataTable oT;
             string cFieldList;
-            cStmtDt = "dtsetup" + Functions.StrZero(Functions.gnKlient, 2);
+            cTabDt = "dtsetup" + Functions.StrZero(Functions.gnKlient, 2);
             string cSQL;
             cSQL = "";
             cFieldList = "NAZOV,PORT,TLTOSK,STRIH,TCPIP,POZ,OWIDTH";
-            if (Functions.oPG.IsTable(cStmtDt)) {
-                oT = Functions.oPG.MSD(("SELECT * FROM " + cStmtDt));
+            if (Functions.oPG.IsTable(cTabDt)) {
+                oT = Functions.oPG.MSD(("SELECT * FROM " + cTabDt));
                 if ((oT.Columns.Count < 14)) {
-                    cSQL = ("ALTER TABLE IF EXISTS " + cStmtDt + " RENAME TO dtsetuptmp");
+                    cSQL = ("ALTER TABLE IF EXISTS " + cTabDt + " RENAME TO dtsetuptmp");
                     Functions.oPG.MSQ(cSQL);
-                    Functions.oPG.ZalTab(cStmtDt, Functions.StructDT(), true);
+                    Functions.oPG.ZalTab(cTabDt, Functions.StructDT(), true);
                     cSQL = ("INSERT INTO " 
-                                + (cStmtDt + (" (" 
+                                + (cTabDt + (" (" 
                                 + (cFieldList + (") SELECT " 
                                 + (cFieldList + " FROM dtsetuptmp")))))); 
                     Functions.oPG.MSQ(cSQL);
-                    Functions.oPG.MSQ(("UPDATE " + (cStmtDt + " SET posunh=0, posund=0")));
+                    Functions.oPG.MSQ(("UPDATE " + (cTabDt + " SET posunh=0, posund=0")));
                     Functions.oPG.MSQ("DROP TABLE dtsetuptmp");
                 }
             }
