@@ -38,8 +38,8 @@ namespace RestV25PG
 		{
 			// Behaviour is keyed on the button caption, so renaming "Medzera", "BackSpace",
 			// "Reset" or "Enter" changes what the key does.
-			Button OKLAD = (Button)sender;
-			string sNR = OKLAD.Content.ToString();
+			Button oButton = (Button)sender;
+			string sNR = oButton.Content.ToString();
 			if (sNR == "Medzera")
 			{
 				sNR = " ";
