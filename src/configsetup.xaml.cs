@@ -25,8 +25,8 @@ namespace RestV25PG
 
         private void NacitajIni()
         {
-            // Each line is one of three kinds: blank (skipped), a "[section]" header, or a
-            // name=value line. Any other line without "=" makes pole[1] throw.
+            // A "[section]" header names the section of the name=value lines below it;
+            // blank lines and any other line without "=" are skipped.
             string[] lines1 = System.IO.File.ReadAllLines(NameIniFile);
             DataTable dt = new DataTable("MyINI");
             dt.Columns.Add(new DataColumn("SEKCIA", typeof(String)));
@@ -39,7 +39,7 @@ namespace RestV25PG
 
             foreach (string lines in lines1)
             {
-                if (lines.Trim().Length == 0 || lines.IndexOf("=") < 0)
+                if (lines.Trim().Length == 0 || (lines.Substring(0,1) != "[" && lines.IndexOf("=") < 0))
                 {
                     continue;
                 }
